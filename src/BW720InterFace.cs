@@ -75,7 +75,7 @@ namespace BW720
         private IContainer components = null;
         private Thread tDisplay = null;
         public EScan EScanFm = null;
-        public EScanTbl EScanTblFm = null;
+        public EScanList EScanTblFm = null;
         public EScanList EScanListFm = null;
         public DownLoadSetting DownLoadSettingFm = null;
 
@@ -2807,7 +2807,7 @@ namespace BW720
             // This is the inverse of the decoding in DoWithRec. The table value is divided by 25
             // and split into three base-100 digits. For example, 1531250/25 = 61250 gives 6, 12
             // and 50. Values at or above 25*1000000 lose their top digit to the %100.
-            Int32 fre = FreqTbl[FlashBank, group, channel] / FrameSize;
+            Int32 fre = FreqTbl[GetTheTerBank(port), group, channel] / FrameSize;
             TSDBuffer[2] = (byte)((fre / 10000) % Max_Channel);
             TSDBuffer[3] = (byte)((fre / Max_Channel) % Max_Channel);
             TSDBuffer[4] = (byte)(fre % Max_Channel);

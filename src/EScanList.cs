@@ -55,7 +55,7 @@ namespace BW720
         /// Each row holds the raw reading at each 10 dB step. The converters read only columns 1 to
         /// 7.
         /// </summary>
-        public float[,] RF_LEV_TBL = { { 17, 22, 28, 41, 53, 64, 77, 82, 86, 93 }, { 17, 23, 30, 41, 56, 70, 83, 98, 103, 110 } };
+        public static float[,] RF_LEV_TBL = { { 17, 22, 28, 41, 53, 64, 77, 82, 86, 93 }, { 17, 23, 30, 41, 56, 70, 83, 98, 103, 110 } };
 
         /// <summary>
         /// Maps a raw reading to dBuV piece by piece in straight lines. Below column 1, the range
@@ -137,7 +137,7 @@ namespace BW720
         /// This is the same mapping as IntTodB, but it returns the number unrounded. Change both
         /// together.
         /// </summary>
-        public float cIntTodB(int rval, int bank)
+        public static float cIntTodB(int rval, int bank)
         {
             float num = (float)rval;
             float Db = 0;
@@ -210,6 +210,10 @@ namespace BW720
         {
             // Clears the main window's reference to this form when it closes.
             BW720InterFace.MyBW720.EScanListFm = null;
+        }
+
+        private void EScanList_Load(object sender, EventArgs e)
+        {
         }
 
         public void SetText()
