@@ -214,6 +214,32 @@ namespace BW720
 
         private void EScanList_Load(object sender, EventArgs e)
         {
+            int group, row, rows = 0;
+
+            // A column per group (the double-click handler reads the column index as the group),
+            // a row per channel up to the bank's largest channel count.
+            RfdataGridView.AllowUserToAddRows = false;
+            RfdataGridView.AllowUserToDeleteRows = false;
+            RfdataGridView.ReadOnly = true;
+            RfdataGridView.ColumnCount = Max_Group;
+            for (group = 0; group < Max_Group; group++)
+            {
+                if (group < Max_Group - 1)
+                    RfdataGridView.Columns[group].HeaderText = "Group" + (group + 1).ToString();
+                else
+                    RfdataGridView.Columns[group].HeaderText = "User";
+                RfdataGridView.Columns[group].SortMode = DataGridViewColumnSortMode.NotSortable;
+                if (MaxChn[Bank, group] > rows) rows = MaxChn[Bank, group];
+            }
+            RfdataGridView.RowCount = rows;
+            // Each cell with a channel shows the level read at that channel's 25 kHz step.
+            for (group = 0; group < Max_Group; group++)
+            {
+                for (row = 0; row < MaxChn[Bank, group]; row++)
+                {
+                    RfdataGridView.Rows[row].Cells[group].Value = IntTodB(rflev[(FreqTbl[Bank, group, row] - _MinFrequency[Bank]) / 25], Bank);
+                }
+            }
         }
 
         public void SetText()

@@ -37,7 +37,7 @@ static void trim(const char *s, size_t len, char *out)
 {
     while (len && (*s == ' ' || *s == '\t')) s++, len--;
     while (len && strchr(" \t\r\n", s[len - 1])) len--;
-    memcpy(out, s, len);
+    memmove(out, s, len);
     out[len] = 0;
 }
 
