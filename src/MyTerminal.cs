@@ -252,7 +252,8 @@ namespace BW720
             // 
             // MyTerminal
             // 
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.FromArgb(67, 80, 88);
             this.Margin = new System.Windows.Forms.Padding(0);
             this.Name = "MyTerminal";
@@ -271,6 +272,7 @@ namespace BW720
                 panel.MouseClick += new System.Windows.Forms.MouseEventHandler(this.Terminal_MouseClick);
             }
             this.SizeChanged += new System.EventHandler(this.MyTerminal_SizeChanged);
+            this.Load += new System.EventHandler(this.MyTerminal_Load);
             this.ResumeLayout(false);
         }
 
@@ -573,6 +575,13 @@ namespace BW720
             AFValpanelDraw(AFVarBK);
             DrawMutePanel(FgMute);
             DrawEQpanel(Equqlizer);
+        }
+
+        private void MyTerminal_Load(object sender, EventArgs e)
+        {
+            // The rows scale with the font as the main window's label panels do; the column
+            // reaches down to its last row.
+            Height = AFPanel.Bottom;
         }
 
         private void MyTerminal_SizeChanged(object sender, EventArgs e)
