@@ -1841,6 +1841,7 @@ namespace BW720
                 thePortName += Frm.Index.ToString();
                 long Tot = WritePrivateProfileString("SerialPort Setting", "PortIndex", Frm.Index.ToString(), Application.StartupPath + @"\Ini\Setting.SET");
                 OpenThePort(thePortName);
+                CommTimer.Enabled = true;
             }
             Frm.Dispose();
         }
