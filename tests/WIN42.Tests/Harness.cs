@@ -90,10 +90,9 @@ namespace WIN42.Tests
             // The program reads Ini/ beside the process's executable, here the test host's: lend
             // it the tests' copy for the run.
             string ini = Path.Combine(Application.StartupPath, "Ini");
-            if (!Directory.Exists(ini))
+            if (Path.GetFullPath(Application.StartupPath) != Path.GetFullPath(Dir.TrimEnd('/')))
             {
-                Process.Start("ln", "-s " + Path.Combine(Dir, "Ini") + " " + ini).WaitForExit();
-                AppDomain.CurrentDomain.ProcessExit += (s, e) => Process.Start("rm", "-f " + ini).WaitForExit();
+                Process.Start("ln", "-sfn " + Path.Combine(Dir, "Ini") + " " + ini).WaitForExit();
             }
             Pair("COM5", "RX5");
             Unit = new Port(new System.ComponentModel.Container());
