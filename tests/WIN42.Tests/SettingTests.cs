@@ -1,6 +1,7 @@
 extern alias win42;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using win42::BW720;
 using Xunit;
@@ -17,6 +18,8 @@ namespace WIN42.Tests
         {
             Run(() =>
             {
+                // The link times out first, so no receiver of an earlier test stays connected.
+                Assert.True(Pump(() => BW720InterFace.arr_form_list.ToArray().All(c => ((MyTerminal)c).FgConnect == 0)));
                 int freq = Main.FreqTbl[0, 2, 1];
                 // Port 1 on bank 0, port 2 on bank 1, port 5 not connected.
                 byte[] one = Frame(0, On, "SAVE1", 2, 1, freq, volume: 7, eq: 2, sql: 3, address: 21);
