@@ -48,7 +48,7 @@ namespace System.IO.Ports
         private const int EAGAIN = 11;
 
         private readonly List<byte> received = new List<byte>();
-        private int fd = -1;
+        private volatile int fd = -1;
         private Thread reader;
 
         public SerialPort(IContainer container)
@@ -117,6 +117,12 @@ namespace System.IO.Ports
         {
             fd = -1;
             reader = null;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            Close();
+            base.Dispose(disposing);
         }
 
         public int Read(byte[] buffer, int offset, int count)
