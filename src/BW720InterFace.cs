@@ -1892,7 +1892,7 @@ namespace BW720
             f1.Dispose();
         }
 
-        private static Color Blend(Color SColor, Color DColor, int Percentage)
+        internal static Color Blend(Color SColor, Color DColor, int Percentage)
         {
             // The Percentage argument is always overridden, so every blend is 20% toward DColor.
             // For example, (67,80,88) with white gives (104,115,121).

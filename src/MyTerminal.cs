@@ -279,20 +279,14 @@ namespace BW720
         //+-----------------------------------------------------------------------------
         // Drawing helpers
         //+-----------------------------------------------------------------------------
-        /// <summary>20% of the way from s to d, the main window's Blend.</summary>
-        private static Color Blend(Color s, Color d)
-        {
-            return Color.FromArgb(s.R + (d.R - s.R) / 5, s.G + (d.G - s.G) / 5, s.B + (d.B - s.B) / 5);
-        }
-
         private Color RowBack
         {
-            get { return highlighted ? Blend(RowColor, Color.White) : RowColor; }
+            get { return highlighted ? BW720InterFace.Blend(RowColor, Color.White, 20) : RowColor; }
         }
 
         private Color HeadBack
         {
-            get { return highlighted ? Blend(HeadColor, Color.White) : HeadColor; }
+            get { return highlighted ? BW720InterFace.Blend(HeadColor, Color.White, 20) : HeadColor; }
         }
 
         /// <summary>
@@ -347,7 +341,7 @@ namespace BW720
         {
             DrawRow(panel, 0, panel.Height, back, delegate(Graphics g, Rectangle r)
             {
-                SolidBrush brush = new SolidBrush(Blend(back, Color.White));
+                SolidBrush brush = new SolidBrush(BW720InterFace.Blend(back, Color.White, 20));
                 g.FillRectangle(brush, 0, 0, r.Width, 12);
                 brush.Dispose();
                 if (text != null) DrawText(g, text, r);
@@ -437,7 +431,7 @@ namespace BW720
             DrawRow(RFPanel, 0, RFPanel.Height, RowBack, delegate(Graphics g, Rectangle r)
             {
                 if (FgConnect == 0) return;
-                Pen grid = new Pen(Blend(RowBack, Color.Black));
+                Pen grid = new Pen(BW720InterFace.Blend(RowBack, Color.Black, 20));
                 for (int db = 0; db <= RfMaxDb; db += 10)
                 {
                     int y = RfZeroY - db * (RfZeroY - RfTopY) / RfMaxDb;
@@ -510,7 +504,7 @@ namespace BW720
         {
             headerFlash = flash;
             Color back = flash ? FlashColor : terminalColor;
-            if (highlighted && !flash) back = Blend(back, Color.White);
+            if (highlighted && !flash) back = BW720InterFace.Blend(back, Color.White, 20);
             DrawHead(TerminalColorPanel, back, (Port + 1).ToString());
         }
 
