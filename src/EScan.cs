@@ -162,26 +162,16 @@ namespace BW720
         private void buttonTable_Click(object sender, EventArgs e)
         {
             BW720InterFace MyBW720 = BW720InterFace.MyBW720;
-            int bank_index, par_index, i;
-
             if (MyBW720.EScanListFm != null) MyBW720.EScanListFm.EScanListClose();
             MyBW720.EScanListFm = new EScanList();
             MyBW720.EScanListFm.Bank = Bank;
             MyBW720.EScanListFm.Port = Port;
-            for (i = 0; i < 4096; i++) MyBW720.EScanListFm.rflev[i] = rflev[i];
-            for (bank_index = 0; bank_index < BW720InterFace.Max_Bank; bank_index++)
-            {
-                for (par_index = 0; par_index < BW720InterFace.Max_Group; par_index++)
-                {
-                    MyBW720.EScanListFm.MaxChn[bank_index, par_index] = MyBW720.MaxChn[bank_index, par_index];
-                    for (i = 0; i < BW720InterFace.Max_Channel; i++)
-                    {
-                        MyBW720.EScanListFm.FreqTbl[bank_index, par_index, i] = MyBW720.FreqTbl[bank_index, par_index, i];
-                    }
-                }
-                MyBW720.EScanListFm._MaxFrequency[bank_index] = MyBW720._MaxFrequency[bank_index];
-                MyBW720.EScanListFm._MinFrequency[bank_index] = MyBW720._MinFrequency[bank_index];
-            }
+            // The scan's levels, and the table and limits of the main window.
+            Array.Copy(rflev, MyBW720.EScanListFm.rflev, rflev.Length);
+            Array.Copy(MyBW720.FreqTbl, MyBW720.EScanListFm.FreqTbl, MyBW720.FreqTbl.Length);
+            Array.Copy(MyBW720.MaxChn, MyBW720.EScanListFm.MaxChn, MyBW720.MaxChn.Length);
+            Array.Copy(MyBW720._MaxFrequency, MyBW720.EScanListFm._MaxFrequency, BW720InterFace.Max_Bank);
+            Array.Copy(MyBW720._MinFrequency, MyBW720.EScanListFm._MinFrequency, BW720InterFace.Max_Bank);
             MyBW720.EScanListFm.year = ScanTime.Year;
             MyBW720.EScanListFm.month = ScanTime.Month;
             MyBW720.EScanListFm.day = ScanTime.Day;
