@@ -215,6 +215,8 @@ namespace WIN42.Tests
         /// <summary>Answers the file dialog with the path once it shows, as a user typing it.</summary>
         public static void OnFileDialog(FileDialog dialog, string path)
         {
+            // Mono's dialog would otherwise open in a folder it remembers, or in a missing ~/Desktop.
+            dialog.InitialDirectory = Path.GetDirectoryName(path);
             When(() => (Form)Field(dialog, "form"), f =>
             {
                 ((ComboBox)Field(dialog, "fileNameComboBox")).Text = path;
