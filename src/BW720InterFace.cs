@@ -618,7 +618,14 @@ namespace BW720
             //+-----------------------------------------------------
             temp_int = GetPrivateProfileString("Frequency Information", "NumberOfBank", "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
             strFileName = temp.ToString();
-            temp_int = Convert.ToInt32(strFileName);
+            try
+            {
+                temp_int = Convert.ToInt32(strFileName);
+            }
+            catch
+            {
+                return false;
+            }
             // The file must declare exactly Max_Bank banks. Any other count rejects the whole
             // table.
             if (temp_int == Max_Bank)
@@ -819,6 +826,7 @@ namespace BW720
             if (serialPort.IsOpen)
             {
                 Closing = true;
+                Thread.MemoryBarrier();
                 // The handler is unhooked and in-flight reads are waited out before Close.
                 // Application.DoEvents keeps the UI thread pumping, so a pending Invoke from the
                 // handler can finish instead of deadlocking.
@@ -1086,18 +1094,20 @@ namespace BW720
         {
 
             Int32 RecCnt = 0;
-            // Closing is set while the port is being reopened. The handler returns at once so that
-            // it does not read from a port that is closing.
-            if (Closing)
-            {
-                return;
-            }
             
             try
             {
                 // OpenThePort polls this flag, so it must stay true for the whole handler. The
-                // finally block clears it on every exit path.
+                // finally block clears it on every exit path. It is set before Closing is read, as
+                // OpenThePort sets Closing before it reads the flag.
                 SerialPortIsReceiving = true;
+                Thread.MemoryBarrier();
+                // Closing is set while the port is being reopened. The handler returns at once so
+                // that it does not read from a port that is closing.
+                if (Closing)
+                {
+                    return;
+                }
                 Int32 k, m;
                 Int32 len;
                 Int32 cnt = serialPort.BytesToRead;
@@ -1125,6 +1135,7 @@ namespace BW720
                             if (UartRxCnt > FrameSize) //unsynchronized package. From now on, discard everything, until we see FF as beginning of the package
                             {
                                 UartRxBuf_0.Clear();
+                                RecFlag = false;
                                 UartRxCnt = 0;
                                 m = 0;
                             }
@@ -1181,17 +1192,21 @@ namespace BW720
                     len = 0;
                     for (len = 0; len < cnt; len++)
                     {
+                        // After an overrun, bytes up to the next 0xFF are dropped.
+                        if (!RecFlag && readBuffer[len] != 0xff)
+                        {
+                            continue;
+                        }
                         UartRxCnt++;
                         UartRxBuf_0.Add(readBuffer[len]);
-                        // An overrun drops the frame and clears RecFlag. The rest of this read is
-                        // still appended, though, so the next 0xFF is not treated as a start
-                        // marker here.
+                        // An overrun drops the frame and clears RecFlag. The overrunning byte is
+                        // then tested again as a possible start marker.
                         if (UartRxCnt > FrameSize)
                         {
                             UartRxBuf_0.Clear();
                             RecFlag = false;
                             UartRxCnt = 0;
-
+                            len--;
                             continue;
                         }
                         else
@@ -1885,7 +1900,7 @@ namespace BW720
             br.Dispose();
             // The bitmap is drawn through CreateGraphics, not e.Graphics, so it paints onto the
             // panel directly after the normal paint.
-            panelTitle.CreateGraphics().DrawImage(bitmap, new Point(0, 0));
+            using (Graphics pg = panelTitle.CreateGraphics()) pg.DrawImage(bitmap, new Point(0, 0));
             bitmap.Dispose();
             panelTitleGraphic.Dispose();
             f.Dispose();
@@ -1943,7 +1958,7 @@ namespace BW720
             panelBottomGraphic.DrawString("42 CONTROL CENTER", f, br, 116, 2);
         
             br.Dispose();
-            panelBottom.CreateGraphics().DrawImage(bitmap, new Point(0, 0));
+            using (Graphics pg = panelBottom.CreateGraphics()) pg.DrawImage(bitmap, new Point(0, 0));
             bitmap.Dispose();
             panelBottomGraphic.Dispose();
             f.Dispose();
@@ -1989,7 +2004,7 @@ namespace BW720
             panelReceiverInfoGraphic.DrawString("NFO", f1, br1, 92, fh1+1);
             br1.Dispose();
             f1.Dispose();
-            panelReceiverInfo.CreateGraphics().DrawImage(bitmap, new Point(0, 0));
+            using (Graphics pg = panelReceiverInfo.CreateGraphics()) pg.DrawImage(bitmap, new Point(0, 0));
             bitmap.Dispose();
             panelReceiverInfoGraphic.Dispose();
             f.Dispose();
@@ -2034,7 +2049,7 @@ namespace BW720
             panelBatteryInfoGraphic.DrawString("NFO", f1, br1, 92, fh1 + 1);
             br1.Dispose();
             f1.Dispose();
-            panelBatteryInfo.CreateGraphics().DrawImage(bitmap, new Point(0, 0));
+            using (Graphics pg = panelBatteryInfo.CreateGraphics()) pg.DrawImage(bitmap, new Point(0, 0));
             bitmap.Dispose();
             panelBatteryInfoGraphic.Dispose();   
             f.Dispose();
@@ -2079,7 +2094,7 @@ namespace BW720
             panelRFInfoGraphic.DrawString("NFO", f1, br1, 92, fh1 +1);
             br1.Dispose();
             f1.Dispose();
-            panelRFInfo.CreateGraphics().DrawImage(bitmap, new Point(0, 0));
+            using (Graphics pg = panelRFInfo.CreateGraphics()) pg.DrawImage(bitmap, new Point(0, 0));
             bitmap.Dispose();
             panelRFInfoGraphic.Dispose();
             f.Dispose();
@@ -2124,7 +2139,7 @@ namespace BW720
             panelAFInfoGraphic.DrawString("NFO", f1, br1, 92, fh1 + 1);
             br1.Dispose();
             f1.Dispose();
-            panelAFInfo.CreateGraphics().DrawImage(bitmap, new Point(0, 0));
+            using (Graphics pg = panelAFInfo.CreateGraphics()) pg.DrawImage(bitmap, new Point(0, 0));
             bitmap.Dispose();
             panelAFInfoGraphic.Dispose();
             f.Dispose();
@@ -2146,6 +2161,8 @@ namespace BW720
                     Font GB1WT16 = new System.Drawing.Font("ARIAL", 11, System.Drawing.FontStyle.Italic);
                     SolidBrush bw = new SolidBrush(Color.White);
                     tGraphics.DrawString("WIN42", GB1WT16, bw, 30, 8);
+                    GB1WT16.Dispose();
+                    bw.Dispose();
                     tGraphics.Dispose();
                     ReleaseDC(m.HWnd, hdc);
                     break;
@@ -2173,7 +2190,7 @@ namespace BW720
             panelRevInfoGraphic.DrawString("Volume", f, br, 66, 83);
             br.Dispose();
 
-            panelRevInfo.CreateGraphics().DrawImage(bitmap, new Point(0, 0));
+            using (Graphics pg = panelRevInfo.CreateGraphics()) pg.DrawImage(bitmap, new Point(0, 0));
             bitmap.Dispose();
             panelRevInfoGraphic.Dispose();
             f.Dispose();
@@ -2196,7 +2213,7 @@ namespace BW720
             panelBattInfonGraphic.DrawString("Low", f, br, 83, 100);
             br.Dispose();
 
-            panelBattInfon.CreateGraphics().DrawImage(bitmap, new Point(0, 0));
+            using (Graphics pg = panelBattInfon.CreateGraphics()) pg.DrawImage(bitmap, new Point(0, 0));
             bitmap.Dispose();
             panelBattInfonGraphic.Dispose();
             f.Dispose();
@@ -2219,7 +2236,7 @@ namespace BW720
             panelRF_INFOGraphic.DrawString("Diversity", f, br, 57, 112);
             br.Dispose();
 
-            panelRF_INFO.CreateGraphics().DrawImage(bitmap, new Point(0, 0));
+            using (Graphics pg = panelRF_INFO.CreateGraphics()) pg.DrawImage(bitmap, new Point(0, 0));
             bitmap.Dispose();
             panelRF_INFOGraphic.Dispose();
             f.Dispose();
@@ -2242,7 +2259,7 @@ namespace BW720
             panelAF_INFOGraphic.DrawString("EQ", f, br, 90, 116);
             br.Dispose();
 
-            panelAF_INFO.CreateGraphics().DrawImage(bitmap, new Point(0, 0));
+            using (Graphics pg = panelAF_INFO.CreateGraphics()) pg.DrawImage(bitmap, new Point(0, 0));
             bitmap.Dispose();
             panelAF_INFOGraphic.Dispose();
             f.Dispose();

@@ -887,8 +887,9 @@ namespace BW720
 
         private void G1dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            // Only left clicks choose a channel. Right and middle clicks leave the dialog open.
-            if (e.Button == MouseButtons.Left)
+            // Only left clicks on a channel's row choose it. Right and middle clicks, and clicks on
+            // the header row or on the empty new row, leave the dialog open.
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G1dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 // Index is the one-based group number (1 to 21), while Group and the tab index are
                 // zero-based. Callers must subtract one before indexing FreqTbl or MaxChn with it.
@@ -904,7 +905,7 @@ namespace BW720
 
         private void G2dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G2dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 2;
                 Channel = e.RowIndex;
@@ -914,7 +915,7 @@ namespace BW720
 
         private void G3dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G3dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 3;
                 Channel = e.RowIndex;
@@ -924,7 +925,7 @@ namespace BW720
 
         private void G4dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G4dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 4;
                 Channel = e.RowIndex;
@@ -934,7 +935,7 @@ namespace BW720
 
         private void G5dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G5dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 5;
                 Channel = e.RowIndex;
@@ -944,7 +945,7 @@ namespace BW720
 
         private void G6dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G6dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 6;
                 Channel = e.RowIndex;
@@ -954,7 +955,7 @@ namespace BW720
 
         private void G7dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G7dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 7;
                 Channel = e.RowIndex;
@@ -964,7 +965,7 @@ namespace BW720
 
         private void G8dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G8dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 8;
                 Channel = e.RowIndex;
@@ -974,7 +975,7 @@ namespace BW720
 
         private void G9dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G9dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 9; 
                 Channel = e.RowIndex;
@@ -984,7 +985,7 @@ namespace BW720
 
         private void G10dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G10dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 10;
                 Channel = e.RowIndex;
@@ -994,7 +995,7 @@ namespace BW720
 
         private void G11dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G11dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 11;
                 Channel = e.RowIndex;
@@ -1004,7 +1005,7 @@ namespace BW720
 
         private void G12dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G12dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 12;
                 Channel = e.RowIndex;
@@ -1014,7 +1015,7 @@ namespace BW720
 
         private void G13dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G13dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 13;
                 Channel = e.RowIndex;
@@ -1024,7 +1025,7 @@ namespace BW720
 
         private void G14dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G14dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 14;
                 Channel = e.RowIndex;
@@ -1034,7 +1035,7 @@ namespace BW720
 
         private void G15dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G15dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 15;
                 Channel = e.RowIndex;
@@ -1044,7 +1045,7 @@ namespace BW720
 
         private void G16dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G16dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 16;
                 Channel = e.RowIndex;
@@ -1054,7 +1055,7 @@ namespace BW720
 
         private void G17dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G17dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 17;
                 Channel = e.RowIndex;
@@ -1064,7 +1065,7 @@ namespace BW720
 
         private void G18dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G18dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 18;
                 Channel = e.RowIndex;
@@ -1074,7 +1075,7 @@ namespace BW720
 
         private void G19dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G19dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 19;
                 Channel = e.RowIndex;
@@ -1084,7 +1085,7 @@ namespace BW720
 
         private void G20dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G20dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 Index = 20;
                 Channel = e.RowIndex;
@@ -1094,14 +1095,12 @@ namespace BW720
 
         private void G21dataGridView_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G21dataGridView.Rows[e.RowIndex].IsNewRow)
             {
                 // Max_Group is 21, so the user group reports Index 21, one past Group20's 20.
                 // Changing Max_Group changes what callers receive for this tab.
                 Index = Max_Group;
-                // Channel is the zero-based row index, so row "No1" gives 0. A click on the column
-                // header row reports RowIndex -1, and that value is stored and the dialog closes
-                // as for a real row.
+                // Channel is the zero-based row index, so row "No1" gives 0.
                 Channel = e.RowIndex;
                 this.Close();
             }

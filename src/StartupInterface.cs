@@ -175,6 +175,7 @@ namespace BW720
             if (StartPort.IsOpen)//如果打开则先关闭
             {
                 Closing = true;
+                Thread.MemoryBarrier();
 
                 // DataReceived calls Invoke onto this UI thread. Pumping messages here lets that
                 // Invoke finish; blocking instead would leave both threads waiting on each other.
@@ -198,7 +199,9 @@ namespace BW720
             }
 
             // Frame state must start empty on each port so that bytes from the previous port
-            // cannot complete a frame here.
+            // cannot complete a frame here, nor a frame of it that the wait above let in count
+            // as this port's answer.
+            GetRight = false;
             RecFlag = false;
             UartRxIndex = 0;
             UartRxCnt = 0;
@@ -234,11 +237,12 @@ namespace BW720
 
             if (portList.Length == 0)
             {
-                this.Hide();
                 BW720InterFace p = new BW720InterFace();
                 StartupTimer.Stop();
                 StartupTimer.Enabled = false;
                 p.Show();
+                // Hidden once Load is over: a Hide inside Load is undone when the form is shown.
+                this.BeginInvoke(new MethodInvoker(this.Hide));
                 return;
             }
             else
@@ -284,6 +288,11 @@ namespace BW720
                 StartupTimer.Stop();
                 StartupTimer.Enabled = false;
                 Closing = true;
+                Thread.MemoryBarrier();
+                while (SerialPortIsReceiving)
+                {
+                    Application.DoEvents();
+                }
                 try
                 {
                     StartPort.Close();
@@ -325,6 +334,7 @@ namespace BW720
                 {
                     
                     Closing = true;
+                    Thread.MemoryBarrier();
                     
                     // Detaching the handler before closing stops further reads from starting
                     // during the wait below.
@@ -365,15 +375,18 @@ namespace BW720
             // Counts frames delivered within this one callback. After every 50 Invoke calls, the
             // handler sleeps 50 ms.
             int Invokecnt = 0;
-            // Closing is set on the UI thread before Close. Returning here keeps this read off a
-            // port that is closing.
-            if (Closing)
-            {
-                return;
-            }
             try
             {
+                // Set before Closing is read, as the UI thread sets Closing before it reads this
+                // flag: either this call returns below or the closing side waits for it.
                 SerialPortIsReceiving = true;
+                Thread.MemoryBarrier();
+                // Closing is set on the UI thread before Close. Returning here keeps this read off a
+                // port that is closing.
+                if (Closing)
+                {
+                    return;
+                }
                 int _WaitIndex, _Wait_Dealt2;
                 // Reads everything buffered. This can be less than, exactly, or more than one
                 // frame, so frame boundaries are tracked across calls by RecFlag and UartRxCnt.
@@ -401,6 +414,7 @@ namespace BW720
                                 if (UartRxCnt > StartupInterface.FrameSize)
                                 {
                                     UartRxBuf_0.Clear();
+                                    RecFlag = false;
                                     UartRxCnt = 0;
                                     _Wait_Dealt2 = 0;
                                 }
@@ -464,15 +478,22 @@ namespace BW720
                         _WaitIndex = 0;
                         for (; _WaitIndex < n; _WaitIndex++)
                         {
+                            // After an overrun, bytes up to the next 0xFF are dropped.
+                            if (!RecFlag && rxBuffer[_WaitIndex] != 0xff)
+                            {
+                                continue;
+                            }
                             UartRxCnt++;
                             UartRxBuf_0.Add(rxBuffer[_WaitIndex]);
                             // The frame overran 25 bytes without a closing 0xFF. It is dropped and
-                            // the search for a start byte begins again.
+                            // the search for a start byte begins again, with this byte tested
+                            // first.
                             if (UartRxCnt > StartupInterface.FrameSize)
                             {
                                 UartRxBuf_0.Clear();
                                 RecFlag = false;
                                 UartRxCnt = 0;
+                                _WaitIndex--;
                             }
                             else
                             {

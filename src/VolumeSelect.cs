@@ -224,9 +224,10 @@ namespace BW720
             lgmic.Dispose();
             pmic.Dispose();
 
+            g.Dispose();
             // Draws through a new Graphics, not the PaintEventArgs one, so this method can also
             // run from the mouse handlers.
-            Volumepanel.CreateGraphics().DrawImage(bit, new Point(0, 0));
+            using (Graphics pg = Volumepanel.CreateGraphics()) pg.DrawImage(bit, new Point(0, 0));
             bit.Dispose();
         }
 
@@ -249,7 +250,8 @@ namespace BW720
             micMouse = e.Location;
 
             // The grab area is 32 by 10 from the marker's top-left. Presses outside it record the
-            // anchor but do not start a drag.
+            // anchor but do not start a drag, and end the one a press before began.
+            tracing = false;
             Rectangle r = new Rectangle(lUpPoint.X, lUpPoint.Y, 32, 10);
             if (r.Contains(e.Location))
             {

@@ -49,15 +49,22 @@ namespace WIN42.Tests
                 Feed(Frame(3, On | Bank1, "B1", 0, 0, Main.FreqTbl[1, 0, 0]));
                 Main.FlashBank = 0;
                 Packets();
+                int indexAfterHeaderAndNewRow = -1;
                 OnDialog("GroupChannelFm", f =>
                 {
                     MouseEventArgs left = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
-                    Call(f, "G3dataGridView_CellMouseClick", Field(f, "G3dataGridView"), new DataGridViewCellMouseEventArgs(1, 4, 5, 5, left));
+                    DataGridView grid = (DataGridView)Field(f, "G3dataGridView");
+                    // The header row and the empty new row pick nothing.
+                    Call(f, "G3dataGridView_CellMouseClick", grid, new DataGridViewCellMouseEventArgs(1, -1, 5, 5, left));
+                    Call(f, "G3dataGridView_CellMouseClick", grid, new DataGridViewCellMouseEventArgs(1, grid.NewRowIndex, 5, 5, left));
+                    indexAfterHeaderAndNewRow = (int)Field(f, "_Index");
+                    Call(f, "G3dataGridView_CellMouseClick", grid, new DataGridViewCellMouseEventArgs(1, 4, 5, 5, left));
                 });
                 // A click on the Group/Channel row, the second of the receiver rows.
                 Call(col, "Terminal_MouseClick", Field(col, "RevInfoPanel"), new MouseEventArgs(MouseButtons.Left, 1, 10, 23, 0));
 
                 byte[] p = PacketsUntil(BW720InterFace.C_GC).Find(x => x[2] == BW720InterFace.C_GC);
+                Assert.Equal(0, indexAfterHeaderAndNewRow);
                 int d = Main.FreqTbl[1, 2, 4] / 25;
                 Assert.Equal(new byte[] { 0xFF, 3, BW720InterFace.C_GC }, new[] { p[0], p[1], p[2] });
                 Assert.Equal(new byte[] { 2, 4, (byte)(d / 10000), (byte)(d / 100 % 100), (byte)(d % 100) }, new[] { p[4], p[5], p[6], p[7], p[8] });
@@ -79,6 +86,9 @@ namespace WIN42.Tests
                     Call(f, "DrawVolumePanelTrack");
                     Call(f, "Volumepanel_MouseDown", panel, new MouseEventArgs(MouseButtons.Left, 1, 8, 41, 0));
                     Call(f, "Volumepanel_MouseMove", panel, new MouseEventArgs(MouseButtons.Left, 0, 8, 33, 0));
+                    // A later press below the marker (now at y 31) drags nothing.
+                    Call(f, "Volumepanel_MouseDown", panel, new MouseEventArgs(MouseButtons.Left, 1, 8, 70, 0));
+                    Call(f, "Volumepanel_MouseMove", panel, new MouseEventArgs(MouseButtons.Left, 0, 8, 74, 0));
                     ((Button)Field(f, "button1")).PerformClick();
                 });
                 // A click on the Volume row, the sixth of the receiver rows.
@@ -87,6 +97,7 @@ namespace WIN42.Tests
                 byte[] p = PacketsUntil(BW720InterFace.C_VOL).Find(x => x[2] == BW720InterFace.C_VOL);
                 Assert.Equal(4, p[1]);
                 Assert.Equal(11, p[4]);
+                Assert.Equal(11, col.Volume);
                 Assert.Equal(0, col.FgSendVol);
             });
         }
