@@ -130,7 +130,7 @@ namespace BW720
         public byte TS_Batt = 0x04;
         private Rectangle m_rect = new Rectangle(205, 6, 20, 20);
         private ToolStripSeparator toolStripMenuItem1;
-        private ToolStripMenuItem exitToolStripMenuItem;
+        private ToolStripMenuItem openSettingToolStripMenuItem;
 
         private OpenFileDialog openFileDialog;
         private HScrollBar PageScrollBar;
@@ -138,9 +138,9 @@ namespace BW720
         private MyTerminal myTerminal1;
 
         public SerialPort serialPort;
-        private ToolStripMenuItem exitToolStripMenuItem1;
+        private ToolStripMenuItem saveSettingToolStripMenuItem;
         private ToolStripSeparator toolStripMenuItem3;
-        private ToolStripMenuItem exitToolStripMenuItem2;
+        private ToolStripMenuItem exitToolStripMenuItem;
         private SaveFileDialog saveFileDialog;
         private PictureBox pictureBox1;
 
@@ -189,10 +189,10 @@ namespace BW720
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openFileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
-            this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exitToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.openSettingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.saveSettingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
-            this.exitToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.viewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.communicationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -241,10 +241,10 @@ namespace BW720
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.openFileToolStripMenuItem,
             this.toolStripMenuItem1,
-            this.exitToolStripMenuItem,
-            this.exitToolStripMenuItem1,
+            this.openSettingToolStripMenuItem,
+            this.saveSettingToolStripMenuItem,
             this.toolStripMenuItem3,
-            this.exitToolStripMenuItem2});
+            this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Size = new System.Drawing.Size(35, 24);
@@ -262,31 +262,31 @@ namespace BW720
             this.toolStripMenuItem1.Name = "toolStripMenuItem1";
             this.toolStripMenuItem1.Size = new System.Drawing.Size(133, 6);
             // 
-            // exitToolStripMenuItem
+            // openSettingToolStripMenuItem
             // 
-            this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
-            this.exitToolStripMenuItem.Size = new System.Drawing.Size(136, 22);
-            this.exitToolStripMenuItem.Text = "Open Setting";
-            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
+            this.openSettingToolStripMenuItem.Name = "openSettingToolStripMenuItem";
+            this.openSettingToolStripMenuItem.Size = new System.Drawing.Size(136, 22);
+            this.openSettingToolStripMenuItem.Text = "Open Setting";
+            this.openSettingToolStripMenuItem.Click += new System.EventHandler(this.openSettingToolStripMenuItem_Click);
             // 
-            // exitToolStripMenuItem1
+            // saveSettingToolStripMenuItem
             // 
-            this.exitToolStripMenuItem1.Name = "exitToolStripMenuItem1";
-            this.exitToolStripMenuItem1.Size = new System.Drawing.Size(136, 22);
-            this.exitToolStripMenuItem1.Text = "Save Setting";
-            this.exitToolStripMenuItem1.Click += new System.EventHandler(this.exitToolStripMenuItem1_Click);
+            this.saveSettingToolStripMenuItem.Name = "saveSettingToolStripMenuItem";
+            this.saveSettingToolStripMenuItem.Size = new System.Drawing.Size(136, 22);
+            this.saveSettingToolStripMenuItem.Text = "Save Setting";
+            this.saveSettingToolStripMenuItem.Click += new System.EventHandler(this.saveSettingToolStripMenuItem_Click);
             // 
             // toolStripMenuItem3
             // 
             this.toolStripMenuItem3.Name = "toolStripMenuItem3";
             this.toolStripMenuItem3.Size = new System.Drawing.Size(133, 6);
             // 
-            // exitToolStripMenuItem2
+            // exitToolStripMenuItem
             // 
-            this.exitToolStripMenuItem2.Name = "exitToolStripMenuItem2";
-            this.exitToolStripMenuItem2.Size = new System.Drawing.Size(136, 22);
-            this.exitToolStripMenuItem2.Text = "Exit";
-            this.exitToolStripMenuItem2.Click += new System.EventHandler(this.exitToolStripMenuItem2_Click);
+            this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
+            this.exitToolStripMenuItem.Size = new System.Drawing.Size(136, 22);
+            this.exitToolStripMenuItem.Text = "Exit";
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             // 
             // viewToolStripMenuItem
             // 
@@ -2658,7 +2658,7 @@ namespace BW720
              
         }
 
-        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+        private void openSettingToolStripMenuItem_Click(object sender, EventArgs e)
         {
             openFileDialog.Filter = "WIN42 setting(*.SET)|*.SET";
             StringBuilder temp = new StringBuilder(255);
@@ -2940,7 +2940,7 @@ namespace BW720
             return done;
         }
 
-        private void exitToolStripMenuItem2_Click(object sender, EventArgs e)
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Environment.Exit(0);
         }
@@ -2959,7 +2959,7 @@ namespace BW720
         /// </summary>
         public char[,] DL_Name = new char[16, 10];
 
-        private void exitToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void saveSettingToolStripMenuItem_Click(object sender, EventArgs e)
         {
             saveFileDialog.Filter = "WIN42 setting(*.SET)|*.SET";
             DialogResult dr = saveFileDialog.ShowDialog();

@@ -28,7 +28,7 @@ namespace WIN42.Tests
                 string path = Path.Combine(Dir, "ports.SET");
                 File.Delete(path);
                 OnFileDialog((FileDialog)Field(Main, "saveFileDialog"), path);
-                Menu("exitToolStripMenuItem1");
+                Menu("saveSettingToolStripMenuItem");
                 string saved = File.ReadAllText(path);
                 Assert.Contains("Name5=1\r\nName6=AA\r\n", saved);
 
@@ -36,7 +36,7 @@ namespace WIN42.Tests
                 Feed(one, Frame(1, On, "SAVE2", 0, 0, Main.FreqTbl[0, 0, 0]));
                 Packets();
                 OnFileDialog((FileDialog)Field(Main, "openFileDialog"), path);
-                Menu("exitToolStripMenuItem");
+                Menu("openSettingToolStripMenuItem");
                 Assert.Null(Main.DownLoadSettingFm);
 
                 List<byte[]> sent = PacketsUntil(BW720InterFace.C_SQL);
