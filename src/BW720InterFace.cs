@@ -23,10 +23,13 @@ namespace BW720
         public const Int32 Max_Channel  =   100;
 
         /// <summary>
-        /// This is the received frame length, counting the leading 0xFF. It is also reused as the
-        /// 25-unit frequency step in encoding and decoding.
+        /// This is the received frame length, counting the leading 0xFF.
         /// </summary>
         public const Int32 FrameSize    =   25;
+        /// <summary>
+        /// Frequencies are whole kHz; frames, packets and scan levels count them in 25 kHz steps.
+        /// </summary>
+        public const Int32 FreqStep     =   25;
         //+--------------------------------
         private const Int32 cBank       =       1;
 
@@ -678,7 +681,7 @@ namespace BW720
                         // The key names take two digits from par_index+1, so the loop reads
                         // Group_01 to Group_20. Group index 20 keeps the defaults set by
                         // Iint_FreqTable.
-                        k = (temp_int % Max_Channel) / 10;
+                        k = (temp_int % 100) / 10;
                         port_index = temp_int % 10;
                         ParOffset = ParOffset + k.ToString() + port_index.ToString() + "_Offset";
                         ChnCntKey = ChnCntKey + k.ToString() + port_index.ToString() + "_MaxChn";
@@ -712,8 +715,8 @@ namespace BW720
                             ParOffset = "Channel_";
                             // These are three-digit channel key names, so the offsets plus counts
                             // must stay below 1000, or the keys wrap.
-                            j = (port_cnt % 1000) / Max_Channel;
-                            k = (port_cnt % Max_Channel) / 10;
+                            j = (port_cnt % 1000) / 100;
+                            k = (port_cnt % 100) / 10;
                             port_index = port_cnt % 10;
                             ParOffset = ParOffset + j.ToString() + k.ToString() + port_index.ToString() + "_Freq";
                             temp_int = GetPrivateProfileString(bankTableName, ParOffset, "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
@@ -1359,15 +1362,14 @@ namespace BW720
         public            void DoWithRec()
         {
             Int32 i, j, k;
-            // This decodes three base-100 digits and scales them by 25 (FrameSize is reused as the
-            // step). For example, the digits 6, 12 and 50 give (6*100+12)*100+50 = 61250, and
-            // 61250*25 = 1531250. The value i is passed to the scan window as the frequency of
-            // this frame.
-            j = UartRxBuf_0[I_VAL + 13] * Max_Channel;
+            // This decodes three base-100 digits and scales them by the 25 kHz step. For example,
+            // the digits 6, 12 and 50 give (6*100+12)*100+50 = 61250, and 61250*25 = 1531250. The
+            // value i is passed to the scan window as the frequency of this frame.
+            j = UartRxBuf_0[I_VAL + 13] * 100;
             j += UartRxBuf_0[I_VAL + 14];
-            j *= Max_Channel;
+            j *= 100;
             j += UartRxBuf_0[I_VAL + 15];
-            i = j * FrameSize;
+            i = j * FreqStep;
             // Only the low 4 bits select the receiver, so frames address ports 0 to 15. Terminals
             // 16 to 31 are never updated from the wire.
             byte port = (byte)(UartRxBuf_0[I_PORT] & 0x0F);
@@ -1497,11 +1499,11 @@ namespace BW720
                         // straight from the frame, as three base-100 digits times 25. The loader
                         // fills only groups 0 to 19 from the INI file, so group 20 has no table
                         // entries.
-                        Frm.Frequency = UartRxBuf_0[I_VAL + 13] * Max_Channel;
+                        Frm.Frequency = UartRxBuf_0[I_VAL + 13] * 100;
                         Frm.Frequency += UartRxBuf_0[I_VAL + 14];
-                        Frm.Frequency *= Max_Channel;
+                        Frm.Frequency *= 100;
                         Frm.Frequency += UartRxBuf_0[I_VAL + 15];
-                        Frm.Frequency *= FrameSize;
+                        Frm.Frequency *= FreqStep;
                     }
                     else
                     {
@@ -1577,11 +1579,11 @@ namespace BW720
                             Frm.FgRGCpanel = 1;
                             if (Frm.Group > 19)
                             {
-                                Frm.Frequency = UartRxBuf_0[I_VAL + 13] * Max_Channel;
+                                Frm.Frequency = UartRxBuf_0[I_VAL + 13] * 100;
                                 Frm.Frequency += UartRxBuf_0[I_VAL + 14];
-                                Frm.Frequency *= Max_Channel;
+                                Frm.Frequency *= 100;
                                 Frm.Frequency += UartRxBuf_0[I_VAL + 15];
-                                Frm.Frequency *= FrameSize;
+                                Frm.Frequency *= FreqStep;
                             }
                             else
                             {
@@ -1648,11 +1650,11 @@ namespace BW720
                             Frm.FgRGCpanel = 1;
                             if (Frm.Group > 19)
                             {
-                                Frm.Frequency = UartRxBuf_0[I_VAL + 13] * Max_Channel;
+                                Frm.Frequency = UartRxBuf_0[I_VAL + 13] * 100;
                                 Frm.Frequency += UartRxBuf_0[I_VAL + 14];
-                                Frm.Frequency *= Max_Channel;
+                                Frm.Frequency *= 100;
                                 Frm.Frequency += UartRxBuf_0[I_VAL + 15];
-                                Frm.Frequency *= FrameSize;
+                                Frm.Frequency *= FreqStep;
                             }
                             else
                             {
@@ -1745,11 +1747,11 @@ namespace BW720
                     k = Frm.Frequency;
                     if (Frm.Group > 19)
                     {
-                        Frm.Frequency = UartRxBuf_0[I_VAL + 13] * Max_Channel;
+                        Frm.Frequency = UartRxBuf_0[I_VAL + 13] * 100;
                         Frm.Frequency += UartRxBuf_0[I_VAL + 14];
-                        Frm.Frequency *= Max_Channel;
+                        Frm.Frequency *= 100;
                         Frm.Frequency += UartRxBuf_0[I_VAL + 15];
-                        Frm.Frequency *= FrameSize;
+                        Frm.Frequency *= FreqStep;
                     }
                     else
                     {
@@ -2323,7 +2325,7 @@ namespace BW720
                 for (i = 0; i < 4096; i++) MyBW720.EScanListFm.rflev[i] = 0;
                 // The file holds one RF level per 25-unit step across the bank. For example, a
                 // span of 100000 gives 4000 entries, which must stay within rflev's 4096.
-                for (i = 0; i < (_MaxFrequency[MyBW720.EScanListFm.Bank] - _MinFrequency[MyBW720.EScanListFm.Bank]) / FrameSize; i++)
+                for (i = 0; i < (_MaxFrequency[MyBW720.EScanListFm.Bank] - _MinFrequency[MyBW720.EScanListFm.Bank]) / FreqStep; i++)
                 {
                     j = GetPrivateProfileString("RE LEVEL", i.ToString(), "", temp, 255, fileName);
                     if (j > 0)
@@ -2825,10 +2827,10 @@ namespace BW720
             // This is the inverse of the decoding in DoWithRec. The table value is divided by 25
             // and split into three base-100 digits. For example, 1531250/25 = 61250 gives 6, 12
             // and 50. Values at or above 25*1000000 lose their top digit to the %100.
-            Int32 fre = FreqTbl[GetTheTerBank(port), group, channel] / FrameSize;
-            TSDBuffer[2] = (byte)((fre / 10000) % Max_Channel);
-            TSDBuffer[3] = (byte)((fre / Max_Channel) % Max_Channel);
-            TSDBuffer[4] = (byte)(fre % Max_Channel);
+            Int32 fre = FreqTbl[GetTheTerBank(port), group, channel] / FreqStep;
+            TSDBuffer[2] = (byte)((fre / 10000) % 100);
+            TSDBuffer[3] = (byte)((fre / 100) % 100);
+            TSDBuffer[4] = (byte)(fre % 100);
             serialPort_SendPackage((byte)port, C_GC, (byte)Bank, TSDBuffer);
             // Sending a group or channel ends scan highlighting; the next timer tick resets the
             // terminal colours.
@@ -2874,10 +2876,10 @@ namespace BW720
                     TSDBuffer[1] = (byte)DL_Channel[PortCnt];
                     // This is the same three-digit encoding as SetGroupChannel, but it uses the
                     // frequency read from the settings file instead of the table.
-                    Int32 fre = DL_Freq[PortCnt] / FrameSize;
-                    TSDBuffer[2] = (byte)((fre / 10000) % Max_Channel);
-                    TSDBuffer[3] = (byte)((fre / Max_Channel) % Max_Channel);
-                    TSDBuffer[4] = (byte)(fre % Max_Channel);
+                    Int32 fre = DL_Freq[PortCnt] / FreqStep;
+                    TSDBuffer[2] = (byte)((fre / 10000) % 100);
+                    TSDBuffer[3] = (byte)((fre / 100) % 100);
+                    TSDBuffer[4] = (byte)(fre % 100);
                     if (DL_FgDownLoad[PortCnt] > 0) serialPort_SendPackage((byte)PortCnt, C_GC, (byte)Bank, TSDBuffer);
                     PortCnt++;
                     if (PortCnt > 15)

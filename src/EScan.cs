@@ -85,10 +85,10 @@ namespace BW720
         /// </summary>
         public void FreqAdd(int freq, int lev, int n)
         {
-            int steps = (_MaxFrequency[Bank] - _MinFrequency[Bank]) / BW720InterFace.FrameSize;
+            int steps = (_MaxFrequency[Bank] - _MinFrequency[Bank]) / BW720InterFace.FreqStep;
             if (freq >= _MinFrequency[Bank])
             {
-                int step = (freq - _MinFrequency[Bank]) / BW720InterFace.FrameSize;
+                int step = (freq - _MinFrequency[Bank]) / BW720InterFace.FreqStep;
                 for (int k = 0; k < n; k++)
                 {
                     if (step + k < steps) rflev[step + k] = lev;
@@ -109,7 +109,7 @@ namespace BW720
             const int left = 10, right = 10, top = 10, bottom = 22;
             int plotW = w - left - right;
             int plotH = h - top - bottom;
-            int steps = (_MaxFrequency[Bank] - _MinFrequency[Bank]) / BW720InterFace.FrameSize;
+            int steps = (_MaxFrequency[Bank] - _MinFrequency[Bank]) / BW720InterFace.FreqStep;
 
             Bitmap bitmap = new Bitmap(w, h);
             Graphics g = Graphics.FromImage(bitmap);

@@ -237,7 +237,7 @@ namespace BW720
             {
                 for (row = 0; row < MaxChn[Bank, group]; row++)
                 {
-                    RfdataGridView.Rows[row].Cells[group].Value = IntTodB(rflev[(FreqTbl[Bank, group, row] - _MinFrequency[Bank]) / 25], Bank);
+                    RfdataGridView.Rows[row].Cells[group].Value = IntTodB(rflev[(FreqTbl[Bank, group, row] - _MinFrequency[Bank]) / BW720InterFace.FreqStep], Bank);
                 }
             }
         }
@@ -280,11 +280,10 @@ namespace BW720
             this.saveFileDialog.Filter = "Group RF(*.BW)|*.BW";
             this.saveFileDialog.FileName = "Scan Table ";
             // The name gets three digits from the next index: 7 gives "Scan Table 007", and 1234
-            // gives "234". Max_Channel serves as the divisor 100 here, so changing it changes the
-            // name.
-            j = (i % 1000) / Max_Channel;
+            // gives "234".
+            j = (i % 1000) / 100;
             this.saveFileDialog.FileName += j.ToString();
-            j = (i % Max_Channel) / 10;
+            j = (i % 100) / 10;
             this.saveFileDialog.FileName += j.ToString();
             j = i % 10;
             this.saveFileDialog.FileName += j.ToString();
@@ -310,7 +309,7 @@ namespace BW720
                 // writes keys 0 to 99. A span below 25, or a negative one, writes an empty
                 // section.
                 k = (_MaxFrequency[Bank] - _MinFrequency[Bank]);
-                k /= 25;
+                k /= BW720InterFace.FreqStep;
                 j = 0;
                 int val;
                 while (j < k)

@@ -8,13 +8,11 @@ namespace BW720
 	{
 		public const int Max_Bank = 2;
 		/// <summary>
-		/// Max_Group is 21: twenty numbered groups plus the user group. It also serves as the Index
-		/// value returned for the user group.
+		/// Max_Group is 21: twenty numbered groups plus the user group.
 		/// </summary>
 		public const int Max_Group = 21;
 		/// <summary>
-		/// Max_Channel is used as a limit, as a column width and as a divisor in the frequency
-		/// text. All three uses change together if it is edited.
+		/// Max_Channel is the most channels a group can hold.
 		/// </summary>
 		public const int Max_Channel = 100;
 
@@ -186,9 +184,9 @@ namespace BW720
             G1dataGridView.Columns.Add("col1", "No");
             G1dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G1dataGridView.Columns[0].Width = 40;
-            // Max_Channel (100) doubles as the pixel width of the frequency column. The number
-            // column is 40 pixels wide, which fits both in the 236-pixel grid.
-            G1dataGridView.Columns[1].Width = Max_Channel;
+            // The number column is 40 pixels wide and the frequency column 100, which fits both in
+            // the 236-pixel grid.
+            G1dataGridView.Columns[1].Width = 100;
             G1dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
 
             // Row i shows the label "No" followed by i+1, so the visible numbers are one-based
@@ -204,10 +202,7 @@ namespace BW720
                 // zeros stay. For example, 470125 shows as "470.125" and 470005 as "470.005".
                 str12 += (j/1000).ToString();
                 str12 += ".";
-                // This digit reuses Max_Channel (100) as the divisor, giving the hundreds digit of
-                // the fractional part. Changing Max_Channel changes the displayed frequency, not
-                // just the channel limit.
-                str12 += ((j%1000)/Max_Channel).ToString();
+                str12 += ((j%1000)/100).ToString();
                 str12 += ((j%100)/10).ToString();
                 // Only the last three decimal digits are shown. A negative entry produces minus
                 // signs in each digit group rather than a single leading sign.
@@ -226,7 +221,7 @@ namespace BW720
             G2dataGridView.Columns.Add("col1", "No");
             G2dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G2dataGridView.Columns[0].Width = 40;
-            G2dataGridView.Columns[1].Width = Max_Channel;
+            G2dataGridView.Columns[1].Width = 100;
             G2dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
 
             for (int i = 0; i < b; ++i)
@@ -237,7 +232,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 1, i];
                 str22 += (j/1000).ToString();
                 str22 += ".";
-                str22 += ((j%1000)/Max_Channel).ToString();
+                str22 += ((j%1000)/100).ToString();
                 str22 += ((j%100)/10).ToString();
                 str22 += (j%10).ToString();
                 G2dataGridView.Rows.Add(str21, str22);
@@ -254,7 +249,7 @@ namespace BW720
             G3dataGridView.Columns.Add("col1", "No");
             G3dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G3dataGridView.Columns[0].Width = 40;
-            G3dataGridView.Columns[1].Width = Max_Channel;
+            G3dataGridView.Columns[1].Width = 100;
             G3dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
 
             for (int i = 0; i < b; ++i)
@@ -265,7 +260,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 2, i];
                 str32 += (j/1000).ToString();
                 str32 += ".";
-                str32 += ((j%1000)/Max_Channel).ToString();
+                str32 += ((j%1000)/100).ToString();
                 str32 += ((j%100)/10).ToString();
                 str32 += (j%10).ToString();
                 G3dataGridView.Rows.Add(str31, str32);
@@ -282,7 +277,7 @@ namespace BW720
             G4dataGridView.Columns.Add("col1", "No");
             G4dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G4dataGridView.Columns[0].Width = 40;
-            G4dataGridView.Columns[1].Width = Max_Channel;
+            G4dataGridView.Columns[1].Width = 100;
             G4dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
 
             for (int i = 0; i < b; ++i)
@@ -293,7 +288,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 3, i];
                 str42 += (j/1000).ToString();
                 str42 += ".";
-                str42 += ((j%1000)/Max_Channel).ToString();
+                str42 += ((j%1000)/100).ToString();
                 str42 += ((j%100)/10).ToString();
                 str42 += (j%10).ToString();
                 G4dataGridView.Rows.Add(str41, str42);
@@ -310,7 +305,7 @@ namespace BW720
             G5dataGridView.Columns.Add("col1", "No");
             G5dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G5dataGridView.Columns[0].Width = 40;
-            G5dataGridView.Columns[1].Width = Max_Channel;
+            G5dataGridView.Columns[1].Width = 100;
             G5dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
 
             for (int i = 0; i < b; ++i)
@@ -321,7 +316,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 4, i];
                 str52 += (j/1000).ToString();
                 str52 += ".";
-                str52 += ((j%1000)/Max_Channel).ToString();
+                str52 += ((j%1000)/100).ToString();
                 str52 += ((j%100)/10).ToString();
                 str52 += (j%10).ToString();
                 G5dataGridView.Rows.Add(str51, str52);
@@ -338,7 +333,7 @@ namespace BW720
             G6dataGridView.Columns.Add("col1", "No");
             G6dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G6dataGridView.Columns[0].Width = 40;
-            G6dataGridView.Columns[1].Width = Max_Channel;
+            G6dataGridView.Columns[1].Width = 100;
             
             // For this and the following groups up to Group19, the edit mode depends on the
             // caller's Group. Group 20, the user tab, selects EditOnEnter and any lower value
@@ -354,7 +349,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 5, i];
                 str62 += (j/1000).ToString();
                 str62 += ".";
-                str62 += ((j%1000)/Max_Channel).ToString();
+                str62 += ((j%1000)/100).ToString();
                 str62 += ((j%100)/10).ToString();
                 str62 += (j%10).ToString();
                 G6dataGridView.Rows.Add(str61, str62);
@@ -371,7 +366,7 @@ namespace BW720
             G7dataGridView.Columns.Add("col1", "No");
             G7dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G7dataGridView.Columns[0].Width = 40;
-            G7dataGridView.Columns[1].Width = Max_Channel;
+            G7dataGridView.Columns[1].Width = 100;
             
             
             if (Group > 19) G7dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
@@ -385,7 +380,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 6, i];
                 str72 += (j/1000).ToString();
                 str72 += ".";
-                str72 += ((j%1000)/Max_Channel).ToString();
+                str72 += ((j%1000)/100).ToString();
                 str72 += ((j%100)/10).ToString();
                 str72 += (j%10).ToString();
                 G7dataGridView.Rows.Add(str71, str72);
@@ -402,7 +397,7 @@ namespace BW720
             G8dataGridView.Columns.Add("col1", "No");
             G8dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G8dataGridView.Columns[0].Width = 40;
-            G8dataGridView.Columns[1].Width = Max_Channel;
+            G8dataGridView.Columns[1].Width = 100;
             
             
             if (Group > 19) G8dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
@@ -416,7 +411,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 7, i];
                 str82 += (j/1000).ToString();
                 str82 += ".";
-                str82 += ((j%1000)/Max_Channel).ToString();
+                str82 += ((j%1000)/100).ToString();
                 str82 += ((j%100)/10).ToString();
                 str82 += (j%10).ToString();
                 G8dataGridView.Rows.Add(str81, str82);
@@ -433,7 +428,7 @@ namespace BW720
             G9dataGridView.Columns.Add("col1", "No");
             G9dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G9dataGridView.Columns[0].Width = 40;
-            G9dataGridView.Columns[1].Width = Max_Channel;
+            G9dataGridView.Columns[1].Width = 100;
             
             
             if (Group > 19) G9dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
@@ -447,7 +442,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 8, i];
                 str92 += (j/1000).ToString();
                 str92 += ".";
-                str92 += ((j%1000)/Max_Channel).ToString();
+                str92 += ((j%1000)/100).ToString();
                 str92 += ((j%100)/10).ToString();
                 str92 += (j%10).ToString();
                 G9dataGridView.Rows.Add(str91, str92);
@@ -464,7 +459,7 @@ namespace BW720
             G10dataGridView.Columns.Add("col1", "No");
             G10dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G10dataGridView.Columns[0].Width = 40;
-            G10dataGridView.Columns[1].Width = Max_Channel;
+            G10dataGridView.Columns[1].Width = 100;
             
             // Same rule as Group6Init: editable on enter only when Group is greater than 19.
             if (Group > 19) G10dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
@@ -478,7 +473,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 9, i];
                 str102 += (j/1000).ToString();
                 str102 += ".";
-                str102 += ((j%1000)/Max_Channel).ToString();
+                str102 += ((j%1000)/100).ToString();
                 str102 += ((j%100)/10).ToString();
                 str102 += (j%10).ToString();
                 G10dataGridView.Rows.Add(str101, str102);
@@ -495,7 +490,7 @@ namespace BW720
             G11dataGridView.Columns.Add("col1", "No");
             G11dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G11dataGridView.Columns[0].Width = 40;
-            G11dataGridView.Columns[1].Width = Max_Channel;
+            G11dataGridView.Columns[1].Width = 100;
             
             if (Group > 19) G11dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
             else  G11dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
@@ -508,7 +503,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 10, i];
                 str112 += (j/1000).ToString();
                 str112 += ".";
-                str112 += ((j%1000)/Max_Channel).ToString();
+                str112 += ((j%1000)/100).ToString();
                 str112 += ((j%100)/10).ToString();
                 str112 += (j%10).ToString();
                 G11dataGridView.Rows.Add(str111, str112);
@@ -525,7 +520,7 @@ namespace BW720
             G12dataGridView.Columns.Add("col1", "No");
             G12dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G12dataGridView.Columns[0].Width = 40;
-            G12dataGridView.Columns[1].Width = Max_Channel;
+            G12dataGridView.Columns[1].Width = 100;
             
             if (Group > 19) G12dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
             else  G12dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
@@ -538,7 +533,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 11, i];
                 str122 += (j/1000).ToString();
                 str122 += ".";
-                str122 += ((j%1000)/Max_Channel).ToString();
+                str122 += ((j%1000)/100).ToString();
                 str122 += ((j%100)/10).ToString();
                 str122 += (j%10).ToString();
                 G12dataGridView.Rows.Add(str121, str122);
@@ -555,7 +550,7 @@ namespace BW720
             G13dataGridView.Columns.Add("col1", "No");
             G13dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G13dataGridView.Columns[0].Width = 40;
-            G13dataGridView.Columns[1].Width = Max_Channel;
+            G13dataGridView.Columns[1].Width = 100;
             
             if (Group > 19) G13dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
             else  G13dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
@@ -568,7 +563,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 12, i];
                 str132 += (j/1000).ToString();
                 str132 += ".";
-                str132 += ((j%1000)/Max_Channel).ToString();
+                str132 += ((j%1000)/100).ToString();
                 str132 += ((j%100)/10).ToString();
                 str132 += (j%10).ToString();
                 G13dataGridView.Rows.Add(str131, str132);
@@ -585,7 +580,7 @@ namespace BW720
             G14dataGridView.Columns.Add("col1", "No");
             G14dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G14dataGridView.Columns[0].Width = 40;
-            G14dataGridView.Columns[1].Width = Max_Channel;
+            G14dataGridView.Columns[1].Width = 100;
             
             if (Group > 19) G14dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
             else  G14dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
@@ -598,7 +593,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 13, i];
                 str142 += (j/1000).ToString();
                 str142 += ".";
-                str142 += ((j%1000)/Max_Channel).ToString();
+                str142 += ((j%1000)/100).ToString();
                 str142 += ((j%100)/10).ToString();
                 str142 += (j%10).ToString();
                 G14dataGridView.Rows.Add(str141, str142);
@@ -615,7 +610,7 @@ namespace BW720
             G15dataGridView.Columns.Add("col1", "No");
             G15dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G15dataGridView.Columns[0].Width = 40;
-            G15dataGridView.Columns[1].Width = Max_Channel;
+            G15dataGridView.Columns[1].Width = 100;
             
             if (Group > 19) G15dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
             else  G15dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
@@ -628,7 +623,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 14, i];
                 str152 += (j/1000).ToString();
                 str152 += ".";
-                str152 += ((j%1000)/Max_Channel).ToString();
+                str152 += ((j%1000)/100).ToString();
                 str152 += ((j%100)/10).ToString();
                 str152 += (j%10).ToString();
                 G15dataGridView.Rows.Add(str151, str152);
@@ -645,7 +640,7 @@ namespace BW720
             G16dataGridView.Columns.Add("col1", "No");
             G16dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G16dataGridView.Columns[0].Width = 40;
-            G16dataGridView.Columns[1].Width = Max_Channel;
+            G16dataGridView.Columns[1].Width = 100;
             
             if (Group > 19) G16dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
             else  G16dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
@@ -658,7 +653,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 15, i];
                 str162 += (j/1000).ToString();
                 str162 += ".";
-                str162 += ((j%1000)/Max_Channel).ToString();
+                str162 += ((j%1000)/100).ToString();
                 str162 += ((j%100)/10).ToString();
                 str162 += (j%10).ToString();
                 G16dataGridView.Rows.Add(str161, str162);
@@ -675,7 +670,7 @@ namespace BW720
             G17dataGridView.Columns.Add("col1", "No");
             G17dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G17dataGridView.Columns[0].Width = 40;
-            G17dataGridView.Columns[1].Width = Max_Channel;
+            G17dataGridView.Columns[1].Width = 100;
             
             if (Group > 19) G17dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
             else  G17dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
@@ -688,7 +683,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 16, i];
                 str172 += (j/1000).ToString();
                 str172 += ".";
-                str172 += ((j%1000)/Max_Channel).ToString();
+                str172 += ((j%1000)/100).ToString();
                 str172 += ((j%100)/10).ToString();
                 str172 += (j%10).ToString();
                 G17dataGridView.Rows.Add(str171, str172);
@@ -705,7 +700,7 @@ namespace BW720
             G18dataGridView.Columns.Add("col1", "No");
             G18dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G18dataGridView.Columns[0].Width = 40;
-            G18dataGridView.Columns[1].Width = Max_Channel;
+            G18dataGridView.Columns[1].Width = 100;
             
             if (Group > 19) G18dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
             else  G18dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
@@ -718,7 +713,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 17, i];
                 str182 += (j/1000).ToString();
                 str182 += ".";
-                str182 += ((j%1000)/Max_Channel).ToString();
+                str182 += ((j%1000)/100).ToString();
                 str182 += ((j%100)/10).ToString();
                 str182 += (j%10).ToString();
                 G18dataGridView.Rows.Add(str181, str182);
@@ -735,7 +730,7 @@ namespace BW720
             G19dataGridView.Columns.Add("col1", "No");
             G19dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G19dataGridView.Columns[0].Width = 40;
-            G19dataGridView.Columns[1].Width = Max_Channel;
+            G19dataGridView.Columns[1].Width = 100;
             
             if (Group > 19) G19dataGridView.EditMode = DataGridViewEditMode.EditOnEnter;
             else  G19dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
@@ -748,7 +743,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 18, i];
                 str192 += (j/1000).ToString();
                 str192 += ".";
-                str192 += ((j%1000)/Max_Channel).ToString();
+                str192 += ((j%1000)/100).ToString();
                 str192 += ((j%100)/10).ToString();
                 str192 += (j%10).ToString();
                 G19dataGridView.Rows.Add(str191, str192);
@@ -765,7 +760,7 @@ namespace BW720
             G20dataGridView.Columns.Add("col1", "No");
             G20dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G20dataGridView.Columns[0].Width = 40;
-            G20dataGridView.Columns[1].Width = Max_Channel;
+            G20dataGridView.Columns[1].Width = 100;
             // Group20 is always read-only, regardless of Group.
             G20dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
 
@@ -777,7 +772,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 19, i];
                 str202 += (j/1000).ToString();
                 str202 += ".";
-                str202 += ((j%1000)/Max_Channel).ToString();
+                str202 += ((j%1000)/100).ToString();
                 str202 += ((j%100)/10).ToString();
                 str202 += (j%10).ToString();
                 G20dataGridView.Rows.Add(str201, str202);
@@ -794,7 +789,7 @@ namespace BW720
             G21dataGridView.Columns.Add("col1", "No");
             G21dataGridView.Columns.Add("col2", "Frequency[Mhz]");
             G21dataGridView.Columns[0].Width = 40;
-            G21dataGridView.Columns[1].Width = Max_Channel;
+            G21dataGridView.Columns[1].Width = 100;
             // The user group always gets read-only cells here, unlike Groups 6 to 19, whose mode
             // follows Group.
             G21dataGridView.EditMode = DataGridViewEditMode.EditProgrammatically;
@@ -807,7 +802,7 @@ namespace BW720
                 int j = FreqTbl[Bank, 20, i];
                 str212 += (j/1000).ToString();
                 str212 += ".";
-                str212 += ((j%1000)/Max_Channel).ToString();
+                str212 += ((j%1000)/100).ToString();
                 str212 += ((j%100)/10).ToString();
                 str212 += (j%10).ToString();
                 G21dataGridView.Rows.Add(str211, str212);
@@ -1097,9 +1092,8 @@ namespace BW720
         {
             if (e.Button == MouseButtons.Left && e.RowIndex >= 0 && !G21dataGridView.Rows[e.RowIndex].IsNewRow)
             {
-                // Max_Group is 21, so the user group reports Index 21, one past Group20's 20.
-                // Changing Max_Group changes what callers receive for this tab.
-                Index = Max_Group;
+                // The user group reports Index 21, one past Group20's 20.
+                Index = 21;
                 // Channel is the zero-based row index, so row "No1" gives 0.
                 Channel = e.RowIndex;
                 this.Close();
