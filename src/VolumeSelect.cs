@@ -88,6 +88,8 @@ namespace BW720
 
         private Point lUpPoint, micMouse;
         public const int MAX_Volume = 15;
+        /// <summary>The y of the rail's top, where the marker stands at Volume 60.</summary>
+        private const int TrackTop = 15;
         private Color 
             trackerColor1, trackerColor2,
             darker1 = Color.FromArgb(11, 32, 160),   //color1
@@ -187,7 +189,7 @@ namespace BW720
             b1.Dispose();
             f.Dispose();
 
-            int i = MAX_Volume;
+            int i = TrackTop;
             int w = 0;
             // Draws 13 ticks, 5 pixels apart, from y 15 to 75, matching the marker's range. Even
             // ticks are wide and odd ones short.
@@ -206,7 +208,7 @@ namespace BW720
             }
 
             // The rail is 60 pixels tall, from y 15 to 75, the same span as the marker.
-            Rectangle r1 = new Rectangle(Volumepanel.Width / 2 - 1, MAX_Volume, 4, 60);
+            Rectangle r1 = new Rectangle(Volumepanel.Width / 2 - 1, TrackTop, 4, 60);
             System.Drawing.Drawing2D.LinearGradientBrush lg1 = new System.Drawing.Drawing2D.LinearGradientBrush(r1, Color.Black, Color.Black, System.Drawing.Drawing2D.LinearGradientMode.BackwardDiagonal);
             g.FillRectangle(lg1, r1);
             lg1.Dispose();
@@ -215,8 +217,8 @@ namespace BW720
             // puts it at y 15, the top of the rail, and Volume 0 puts it at y 75, the bottom.
             // Volume 37 gives level 9 and y 39. The hit test in MouseDown reads lUpPoint, so
             // lUpPoint must track the drawn marker.
-            lUpPoint = new Point(4, MAX_Volume + 4 * (MAX_Volume - Volume / 4));
-            Rectangle rmic = new Rectangle(4, MAX_Volume + 4 * (MAX_Volume - Volume / 4), Volumepanel.Width - 4, 10);
+            lUpPoint = new Point(4, TrackTop + 4 * (MAX_Volume - Volume / 4));
+            Rectangle rmic = new Rectangle(4, TrackTop + 4 * (MAX_Volume - Volume / 4), Volumepanel.Width - 4, 10);
             System.Drawing.Drawing2D.LinearGradientBrush lgmic = new System.Drawing.Drawing2D.LinearGradientBrush(rmic, trackerColor1, trackerColor2, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
             Pen pmic = new Pen(Color.Black, 2);
             g.FillRectangle(lgmic, rmic);
@@ -318,7 +320,7 @@ namespace BW720
                         Volume = 0;
                         // 75 is the marker's y at Volume 0. Anchoring there keeps later deltas
                         // lined up with the marker at the bottom stop.
-                        micMouse.Y = 45 + 30;
+                        micMouse.Y = TrackTop + 4 * MAX_Volume;
 
                         MyTerminal.MyTer.Volume = 0;
 
@@ -335,8 +337,8 @@ namespace BW720
                     if (Volume < 60)
                     {
                         Volume = 60;
-                        // MAX_Volume, 15, is the marker's y at Volume 60, the top stop.
-                        micMouse.Y = MAX_Volume;
+                        // TrackTop is the marker's y at Volume 60, the top stop.
+                        micMouse.Y = TrackTop;
 
                         MyTerminal.MyTer.Volume = MAX_Volume;
 
