@@ -1264,7 +1264,7 @@ namespace BW720
         {
             // The port is masked to 0 to 15 again here, so these draw helpers never reach the
             // second-page terminals.
-            MyTerminal l = (MyTerminal)arr_form_list[(Int32)(port & 0x0F)];
+            MyTerminal l = (MyTerminal)arr_form_list[port & 0x0F];
             l.IDpanelDraw();
         }
         //+----------------------------------------------------
@@ -1272,7 +1272,7 @@ namespace BW720
         private delegate void SetNamepanelDraw(Int32 port);
         private void tNamepanelDraw(Int32 port)
         {
-            MyTerminal l = (MyTerminal)arr_form_list[(Int32)(port & 0x0F)];
+            MyTerminal l = (MyTerminal)arr_form_list[port & 0x0F];
             l.NamepanelDraw();
         }
         //+----------------------------------------------------
@@ -1280,7 +1280,7 @@ namespace BW720
         private delegate void SetBattDraw(Int32 port, Int32 lev);
         private void tBattDraw(Int32 port, Int32 lev)
         {
-            MyTerminal l = (MyTerminal)arr_form_list[(Int32)(port & 0x0F)];
+            MyTerminal l = (MyTerminal)arr_form_list[port & 0x0F];
             l.BattDraw(lev);
         }
         //+----------------------------------------------------
@@ -1288,7 +1288,7 @@ namespace BW720
         private delegate void SetRFValpanelDraw(Int32 port, Int32 alev, Int32 blev, Int32 bank);
         private void tRFValpanelDraw(Int32 port, Int32 alev, Int32 blev, Int32 bank)
         {
-            MyTerminal l = (MyTerminal)arr_form_list[(Int32)(port & 0x0F)];
+            MyTerminal l = (MyTerminal)arr_form_list[port & 0x0F];
             l.RFValpanelDraw(alev, blev, bank);
         }
         //+----------------------------------------------------
@@ -1296,7 +1296,7 @@ namespace BW720
         private delegate void SetGCpanelDraw(Int32 port);
         private void tGCpanelDraw(Int32 port)
         {
-            MyTerminal l = (MyTerminal)arr_form_list[(Int32)(port & 0x0F)];
+            MyTerminal l = (MyTerminal)arr_form_list[port & 0x0F];
             l.GCpanelDraw();
         }
         //+----------------------------------------------------
@@ -1304,7 +1304,7 @@ namespace BW720
         private delegate void SetFrequencypanelDraw(Int32 port);
         private void tFrequencypanelDraw(Int32 port)
         {
-            MyTerminal l = (MyTerminal)arr_form_list[(Int32)(port & 0x0F)];
+            MyTerminal l = (MyTerminal)arr_form_list[port & 0x0F];
             l.FrequencypanelDraw();
         }
         //+----------------------------------------------------
@@ -1312,7 +1312,7 @@ namespace BW720
         private delegate void SetVolumepanelDraw(Int32 port);
         private void tVolumepanelDraw(Int32 port)
         {
-            MyTerminal l = (MyTerminal)arr_form_list[(Int32)(port & 0x0F)];
+            MyTerminal l = (MyTerminal)arr_form_list[port & 0x0F];
             l.VolumepanelDraw();
         }
         //+----------------------------------------------------
@@ -1320,7 +1320,7 @@ namespace BW720
         private delegate void SetAFValpanelDraw(Int32 port, Int32 lev);
         private void tAFValpanelDraw(Int32 port, Int32 lev)
         {
-            MyTerminal l = (MyTerminal)arr_form_list[(Int32)(port & 0x0F)];
+            MyTerminal l = (MyTerminal)arr_form_list[port & 0x0F];
             l.AFValpanelDraw(lev);
         }
         //+----------------------------------------------------
@@ -1328,7 +1328,7 @@ namespace BW720
         private delegate void SetSqlpanelDraw(Int32 port, Int32 lev);
         private void tSqlpanelDraw(Int32 port, Int32 lev)
         {
-            MyTerminal l = (MyTerminal)arr_form_list[(Int32)(port & 0x0F)];
+            MyTerminal l = (MyTerminal)arr_form_list[port & 0x0F];
             l.SqlpanelDraw(lev);
         }
         //+----------------------------------------------------
@@ -1336,7 +1336,7 @@ namespace BW720
         private delegate void SetDrawMutePanel(Int32 port, Int32 lev);
         private void tDrawMutePanel(Int32 port, Int32 lev)
         {
-            MyTerminal l = (MyTerminal)arr_form_list[(Int32)(port & 0x0F)];
+            MyTerminal l = (MyTerminal)arr_form_list[port & 0x0F];
             l.DrawMutePanel(lev);
         }
         //+----------------------------------------------------
@@ -1344,7 +1344,7 @@ namespace BW720
         private delegate void SetDrawEQPanel(Int32 port, Int32 lev);
         private void tDrawEQPanel(Int32 port, Int32 lev)
         {
-            MyTerminal l = (MyTerminal)arr_form_list[(Int32)(port & 0x0F)];
+            MyTerminal l = (MyTerminal)arr_form_list[port & 0x0F];
             l.DrawEQpanel(lev);
         }
         //+----------------------------------------------------

@@ -66,7 +66,7 @@ namespace BW720
         public string IntTodB(int rval, int bank)
         {
             string StrdB = "";
-            float num = (float)rval;
+            float num = rval;
             float Db = 0;
             float sValue;
 
@@ -77,50 +77,50 @@ namespace BW720
             if (num < RF_LEV_TBL[bank, 1])
             {
                 Db = -13F;
-                sValue = (float)(10F / RF_LEV_TBL[bank, 1]);
-                sValue = (float)(num * sValue);
+                sValue = 10F / RF_LEV_TBL[bank, 1];
+                sValue = num * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 2])
             {
                 Db = -3F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 2] - RF_LEV_TBL[bank, 1]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 1]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 2] - RF_LEV_TBL[bank, 1]);
+                sValue = (num - RF_LEV_TBL[bank, 1]) * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 3])
             {
                 Db = 7F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 3] - RF_LEV_TBL[bank, 2]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 2]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 3] - RF_LEV_TBL[bank, 2]);
+                sValue = (num - RF_LEV_TBL[bank, 2]) * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 4])
             {
                 Db = 17F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 4] - RF_LEV_TBL[bank, 3]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 3]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 4] - RF_LEV_TBL[bank, 3]);
+                sValue = (num - RF_LEV_TBL[bank, 3]) * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 5])
             {
                 Db = 27F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 5] - RF_LEV_TBL[bank, 4]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 4]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 5] - RF_LEV_TBL[bank, 4]);
+                sValue = (num - RF_LEV_TBL[bank, 4]) * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 6])
             {
                 Db = 37F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 6] - RF_LEV_TBL[bank, 5]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 5]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 6] - RF_LEV_TBL[bank, 5]);
+                sValue = (num - RF_LEV_TBL[bank, 5]) * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 7])
             {
                 Db = 47F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 7] - RF_LEV_TBL[bank, 6]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 6]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 7] - RF_LEV_TBL[bank, 6]);
+                sValue = (num - RF_LEV_TBL[bank, 6]) * sValue;
                 Db += sValue;
             }
             else
@@ -139,7 +139,7 @@ namespace BW720
         /// </summary>
         public static float cIntTodB(int rval, int bank)
         {
-            float num = (float)rval;
+            float num = rval;
             float Db = 0;
             float sValue;
 
@@ -148,50 +148,50 @@ namespace BW720
             if (num < RF_LEV_TBL[bank, 1])
             {
                 Db = -13F;
-                sValue = (float)(10F / RF_LEV_TBL[bank, 1]);
-                sValue = (float)(num * sValue);
+                sValue = 10F / RF_LEV_TBL[bank, 1];
+                sValue = num * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 2])
             {
                 Db = -3F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 2] - RF_LEV_TBL[bank, 1]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 1]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 2] - RF_LEV_TBL[bank, 1]);
+                sValue = (num - RF_LEV_TBL[bank, 1]) * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 3])
             {
                 Db = 7F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 3] - RF_LEV_TBL[bank, 2]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 2]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 3] - RF_LEV_TBL[bank, 2]);
+                sValue = (num - RF_LEV_TBL[bank, 2]) * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 4])
             {
                 Db = 17F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 4] - RF_LEV_TBL[bank, 3]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 3]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 4] - RF_LEV_TBL[bank, 3]);
+                sValue = (num - RF_LEV_TBL[bank, 3]) * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 5])
             {
                 Db = 27F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 5] - RF_LEV_TBL[bank, 4]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 4]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 5] - RF_LEV_TBL[bank, 4]);
+                sValue = (num - RF_LEV_TBL[bank, 4]) * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 6])
             {
                 Db = 37F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 6] - RF_LEV_TBL[bank, 5]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 5]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 6] - RF_LEV_TBL[bank, 5]);
+                sValue = (num - RF_LEV_TBL[bank, 5]) * sValue;
                 Db += sValue;
             }
             else if (num < RF_LEV_TBL[bank, 7])
             {
                 Db = 47F;
-                sValue = (float)(10F / (RF_LEV_TBL[bank, 7] - RF_LEV_TBL[bank, 6]));
-                sValue = (float)((num - RF_LEV_TBL[bank, 6]) * sValue);
+                sValue = 10F / (RF_LEV_TBL[bank, 7] - RF_LEV_TBL[bank, 6]);
+                sValue = (num - RF_LEV_TBL[bank, 6]) * sValue;
                 Db += sValue;
             }
             else

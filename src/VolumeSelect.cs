@@ -301,7 +301,6 @@ namespace BW720
                     // show the same level while dragging.
                     MyTerminal.MyTer.Volume = Volume / 4;
 
-                    val[0] = (Byte)MyTerminal.MyTer.Volume;
                     val[0] = (Byte)(Volume / 4);
 
                     MyTerminal.MyTer.VolumepanelDraw();
