@@ -615,15 +615,14 @@ namespace BW720
         //+-----------------------------------------------------------------------------
         public Boolean Load_FrequencyTable()
         {
-            Int32 temp_int, bank_index, i, j, k, port_index, par_index, port_cnt, ch_cnt;
-            String strFileName, groupMapName, bankTableName, ParOffset, ChnCntKey;
+            Int32 temp_int, bank_index, i, j, k, units, par_index, channel_no, ch_cnt;
+            String bankSection, groupMapName, bankTableName, ParOffset, ChnCntKey;
             StringBuilder temp = new StringBuilder(255);
             //+-----------------------------------------------------
-            temp_int = GetPrivateProfileString("Frequency Information", "NumberOfBank", "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
-            strFileName = temp.ToString();
+            GetPrivateProfileString("Frequency Information", "NumberOfBank", "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
             try
             {
-                temp_int = Convert.ToInt32(strFileName);
+                temp_int = Convert.ToInt32(temp.ToString());
             }
             catch
             {
@@ -639,11 +638,10 @@ namespace BW720
                 {
                     _MaxFrequency[bank_index] = 0;
                     _MinFrequency[bank_index] = 0;
-                    strFileName = "Bank" + (bank_index + 1).ToString() + "Section";
-                    temp_int = GetPrivateProfileString("Frequency Information", strFileName, "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
-                    strFileName = "";
-                    strFileName += temp.ToString();
-                    temp_int = GetPrivateProfileString(strFileName, "MinFrequency", "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
+                    bankSection = "Bank" + (bank_index + 1).ToString() + "Section";
+                    GetPrivateProfileString("Frequency Information", bankSection, "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
+                    bankSection = temp.ToString();
+                    GetPrivateProfileString(bankSection, "MinFrequency", "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
                     try
                     {
                         // Any missing or non-numeric value makes the whole load fail with false,
@@ -655,7 +653,7 @@ namespace BW720
                     {
                         return false;
                     }
-                    temp_int = GetPrivateProfileString(strFileName, "MaxFrequency", "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
+                    GetPrivateProfileString(bankSection, "MaxFrequency", "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
                     try
                     {
                         _MaxFrequency[bank_index] = Convert.ToInt32(temp.ToString());
@@ -666,12 +664,10 @@ namespace BW720
                     }
                     this.Iint_FreqTable(bank_index);
                     //+--------------------------------
-                    temp_int = GetPrivateProfileString(strFileName, "GroupMapName", "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
-                    groupMapName = "";
-                    groupMapName += temp.ToString();
-                    temp_int = GetPrivateProfileString(strFileName, "BankFrequencyTable", "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
-                    bankTableName = "";
-                    bankTableName += temp.ToString();
+                    GetPrivateProfileString(bankSection, "GroupMapName", "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
+                    groupMapName = temp.ToString();
+                    GetPrivateProfileString(bankSection, "BankFrequencyTable", "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
+                    bankTableName = temp.ToString();
                     //+--------------------------------
                     for (par_index = 0; par_index < Max_Group - 1; par_index++)
                     {
@@ -682,19 +678,19 @@ namespace BW720
                         // Group_01 to Group_20. Group index 20 keeps the defaults set by
                         // Iint_FreqTable.
                         k = (temp_int % 100) / 10;
-                        port_index = temp_int % 10;
-                        ParOffset = ParOffset + k.ToString() + port_index.ToString() + "_Offset";
-                        ChnCntKey = ChnCntKey + k.ToString() + port_index.ToString() + "_MaxChn";
-                        temp_int = GetPrivateProfileString(groupMapName, ParOffset, "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
+                        units = temp_int % 10;
+                        ParOffset = ParOffset + k.ToString() + units.ToString() + "_Offset";
+                        ChnCntKey = ChnCntKey + k.ToString() + units.ToString() + "_MaxChn";
+                        GetPrivateProfileString(groupMapName, ParOffset, "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
                         try
                         {
-                            port_cnt = Convert.ToInt32(temp.ToString());
+                            channel_no = Convert.ToInt32(temp.ToString());
                         }
                         catch
                         {
                             return false;
                         }
-                        temp_int = GetPrivateProfileString(groupMapName, ChnCntKey, "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
+                        GetPrivateProfileString(groupMapName, ChnCntKey, "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
                         try
                         {
                             ch_cnt = Convert.ToInt32(temp.ToString());
@@ -711,15 +707,15 @@ namespace BW720
                             // Offset is the channel number just before the group's first entry.
                             // For example, an offset of 40 with a MaxChn of 3 reads
                             // Channel_041_Freq, Channel_042_Freq and Channel_043_Freq.
-                            port_cnt = port_cnt + 1;
+                            channel_no = channel_no + 1;
                             ParOffset = "Channel_";
                             // These are three-digit channel key names, so the offsets plus counts
                             // must stay below 1000, or the keys wrap.
-                            j = (port_cnt % 1000) / 100;
-                            k = (port_cnt % 100) / 10;
-                            port_index = port_cnt % 10;
-                            ParOffset = ParOffset + j.ToString() + k.ToString() + port_index.ToString() + "_Freq";
-                            temp_int = GetPrivateProfileString(bankTableName, ParOffset, "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
+                            j = (channel_no % 1000) / 100;
+                            k = (channel_no % 100) / 10;
+                            units = channel_no % 10;
+                            ParOffset = ParOffset + j.ToString() + k.ToString() + units.ToString() + "_Freq";
+                            GetPrivateProfileString(bankTableName, ParOffset, "", temp, 255, Application.StartupPath + @"\Ini\FrequencyTable.ini");
                             try
                             {
                                 FreqTbl[bank_index, par_index, i] = Convert.ToInt32(temp.ToString());
@@ -1192,7 +1188,6 @@ namespace BW720
                 {
                     // This continues a frame that was started in an earlier read. Counting goes on
                     // from the UartRxCnt left by that read.
-                    len = 0;
                     for (len = 0; len < cnt; len++)
                     {
                         // After an overrun, bytes up to the next 0xFF are dropped.
@@ -1856,7 +1851,7 @@ namespace BW720
             {
                 CommPort = Frm.Index;
                 thePortName += Frm.Index.ToString();
-                long Tot = WritePrivateProfileString("SerialPort Setting", "PortIndex", Frm.Index.ToString(), Application.StartupPath + @"\Ini\Setting.SET");
+                WritePrivateProfileString("SerialPort Setting", "PortIndex", Frm.Index.ToString(), Application.StartupPath + @"\Ini\Setting.SET");
                 OpenThePort(thePortName);
                 CommTimer.Enabled = true;
             }
@@ -1914,12 +1909,9 @@ namespace BW720
             // The Percentage argument is always overridden, so every blend is 20% toward DColor.
             // For example, (67,80,88) with white gives (104,115,121).
             Percentage = 20;
-            int color1 = 0XFF;
-            int color2 = 0XFF;
-            int color3 = 0XFF;
-            color1 = SColor.R + (DColor.R - SColor.R) * Percentage / 100;
-            color2 = SColor.G + (DColor.G - SColor.G) * Percentage / 100;
-            color3 = SColor.B + (DColor.B - SColor.B) * Percentage / 100;
+            int color1 = SColor.R + (DColor.R - SColor.R) * Percentage / 100;
+            int color2 = SColor.G + (DColor.G - SColor.G) * Percentage / 100;
+            int color3 = SColor.B + (DColor.B - SColor.B) * Percentage / 100;
             return Color.FromArgb(color1, color2, color3);
         }
 
@@ -2356,23 +2348,21 @@ namespace BW720
                     MyBW720.EScanListFm._MaxFrequency[bank_index] = MyBW720._MaxFrequency[bank_index];
                     MyBW720.EScanListFm._MinFrequency[bank_index] = MyBW720._MinFrequency[bank_index];
                 }
-                if (temp_int > 1) temp_int = 1; else temp_int = 0;
-
-                j = GetPrivateProfileString("PORT", "port", "", temp, 255, fileName);
+                GetPrivateProfileString("PORT", "port", "", temp, 255, fileName);
                 MyBW720.EScanListFm.Port = Convert.ToInt32(temp.ToString());
-                j = GetPrivateProfileString("YEAR", "year", "", temp, 255, fileName);
+                GetPrivateProfileString("YEAR", "year", "", temp, 255, fileName);
                 MyBW720.EScanListFm.year = Convert.ToInt32(temp.ToString());
-                j = GetPrivateProfileString("MONTH", "month", "", temp, 255, fileName);
+                GetPrivateProfileString("MONTH", "month", "", temp, 255, fileName);
                 MyBW720.EScanListFm.month = Convert.ToInt32(temp.ToString());
-                j = GetPrivateProfileString("DAY", "day", "", temp, 255, fileName);
+                GetPrivateProfileString("DAY", "day", "", temp, 255, fileName);
                 MyBW720.EScanListFm.day = Convert.ToInt32(temp.ToString());
-                j = GetPrivateProfileString("HOUR", "hour", "", temp, 255, fileName);
+                GetPrivateProfileString("HOUR", "hour", "", temp, 255, fileName);
                 MyBW720.EScanListFm.hour = Convert.ToInt32(temp.ToString());
-                j = GetPrivateProfileString("MINUTE", "minute", "", temp, 255, fileName);
+                GetPrivateProfileString("MINUTE", "minute", "", temp, 255, fileName);
                 MyBW720.EScanListFm.minute = Convert.ToInt32(temp.ToString());
-                j = GetPrivateProfileString("SECOND", "second", "", temp, 255, fileName);
+                GetPrivateProfileString("SECOND", "second", "", temp, 255, fileName);
                 MyBW720.EScanListFm.second = Convert.ToInt32(temp.ToString());
-                j = GetPrivateProfileString("MILLISECOND", "millisecond", "", temp, 255, fileName);
+                GetPrivateProfileString("MILLISECOND", "millisecond", "", temp, 255, fileName);
                 MyBW720.EScanListFm.millisecond = Convert.ToInt32(temp.ToString());
 
                 MyBW720.EScanListFm.Show();
@@ -2677,10 +2667,10 @@ namespace BW720
                         string theTerminal = "Port";
                         MyTerminal ff = (MyTerminal)arr_form_list[port];
                         theTerminal += (port + 1).ToString();
-                        int temp_int = GetPrivateProfileString(theTerminal, "ColorIndex", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "ColorIndex", "", temp, 255, fileName);
                         ff.SetColor(Convert.ToInt32(temp.ToString()));
 
-                        temp_int = GetPrivateProfileString(theTerminal, "Name1", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Name1", "", temp, 255, fileName);
                         byte[] bytes = Encoding.Default.GetBytes(temp.ToString());
                         // Each name field must encode to exactly one byte in the system code page.
                         // Anything else, including the "AA" written for a space by Save Setting,
@@ -2693,7 +2683,7 @@ namespace BW720
                         {
                             DL_Name[port, 0] = ' ';
                         }
-                        temp_int = GetPrivateProfileString(theTerminal, "Name2", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Name2", "", temp, 255, fileName);
                         byte[] bytes1 = Encoding.Default.GetBytes(temp.ToString());
                         if (bytes1.Length == 1)
                         {
@@ -2703,7 +2693,7 @@ namespace BW720
                         {
                             DL_Name[port, 1] = ' ';
                         }
-                        temp_int = GetPrivateProfileString(theTerminal, "Name3", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Name3", "", temp, 255, fileName);
                         byte[] bytes2 = Encoding.Default.GetBytes(temp.ToString());
                         if (bytes2.Length == 1)
                         {
@@ -2713,7 +2703,7 @@ namespace BW720
                         {
                             DL_Name[port, 2] = ' ';
                         }
-                        temp_int = GetPrivateProfileString(theTerminal, "Name4", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Name4", "", temp, 255, fileName);
                         byte[] bytes3 = Encoding.Default.GetBytes(temp.ToString());
                         if (bytes3.Length == 1)
                         {
@@ -2723,7 +2713,7 @@ namespace BW720
                         {
                             DL_Name[port, 3] = ' ';
                         }
-                        temp_int = GetPrivateProfileString(theTerminal, "Name5", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Name5", "", temp, 255, fileName);
                         byte[] bytes4 = Encoding.Default.GetBytes(temp.ToString());
                         if (bytes4.Length == 1)
                         {
@@ -2733,7 +2723,7 @@ namespace BW720
                         {
                             DL_Name[port, 4] = ' ';
                         }
-                        temp_int = GetPrivateProfileString(theTerminal, "Name6", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Name6", "", temp, 255, fileName);
                         byte[] bytes5 = Encoding.Default.GetBytes(temp.ToString());
                         if (bytes5.Length == 1)
                         {
@@ -2743,7 +2733,7 @@ namespace BW720
                         {
                             DL_Name[port, 5] = ' ';
                         }
-                        temp_int = GetPrivateProfileString(theTerminal, "Name7", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Name7", "", temp, 255, fileName);
                         byte[] bytes6 = Encoding.Default.GetBytes(temp.ToString());
                         if (bytes6.Length == 1)
                         {
@@ -2754,32 +2744,32 @@ namespace BW720
                             DL_Name[port, 6] = ' ';
                         }
 
-                        temp_int = GetPrivateProfileString(theTerminal, "Group", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Group", "", temp, 255, fileName);
                         DL_Group[port] = Convert.ToInt32(temp.ToString());
-                        temp_int = GetPrivateProfileString(theTerminal, "Channel", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Channel", "", temp, 255, fileName);
                         DL_Channel[port] = Convert.ToInt32(temp.ToString());
-                        temp_int = GetPrivateProfileString(theTerminal, "Freq", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Freq", "", temp, 255, fileName);
                         DL_Freq[port] = Convert.ToInt32(temp.ToString());
-                        temp_int = GetPrivateProfileString(theTerminal, "Address", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Address", "", temp, 255, fileName);
                         DL_Address[port] = Convert.ToInt32(temp.ToString());
-                        temp_int = GetPrivateProfileString(theTerminal, "Volume", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Volume", "", temp, 255, fileName);
                         DL_Volume[port] = Convert.ToInt32(temp.ToString());
-                        temp_int = GetPrivateProfileString(theTerminal, "Equqlizer", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Equqlizer", "", temp, 255, fileName);
                         DL_Equqlizer[port] = Convert.ToInt32(temp.ToString());
-                        temp_int = GetPrivateProfileString(theTerminal, "Sql", "", temp, 255, fileName);
+                        GetPrivateProfileString(theTerminal, "Sql", "", temp, 255, fileName);
                         DL_Sql[port] = Convert.ToInt32(temp.ToString());
 
-                        temp_int = GetPrivateProfileString(theTerminal, "Connect", "", temp, 255, fileName);
-                        temp_int = Convert.ToInt32(temp.ToString());
+                        GetPrivateProfileString(theTerminal, "Connect", "", temp, 255, fileName);
+                        int savedConnect = Convert.ToInt32(temp.ToString());
 
-                        Int32 tInt = GetPrivateProfileString(theTerminal, "Bank", "", temp, 255, fileName);
-                        tInt = Convert.ToInt32(temp.ToString());
+                        GetPrivateProfileString(theTerminal, "Bank", "", temp, 255, fileName);
+                        Int32 savedBank = Convert.ToInt32(temp.ToString());
                         // A port is downloaded only when it was connected when the file was saved,
                         // is connected now, and its saved bank matches the current bank (0 against
                         // 0, or above 0 against above 0).
-                        if (temp_int > 0 && ff.FgConnect > 0)
+                        if (savedConnect > 0 && ff.FgConnect > 0)
                         {
-                            if (tInt > 0)
+                            if (savedBank > 0)
                             {
                                 if (ff.Bank > 0)
                                 {

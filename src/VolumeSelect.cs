@@ -176,17 +176,13 @@ namespace BW720
             g.Clear(Volumepanel.BackColor);
 
             Font f = new Font("ARIAL", 9, FontStyle.Bold);
-            string strvol = "";
             int index = Volume / 4;
-            strvol += VolumeString[index];
+            string strvol = VolumeString[index];
             SizeF sf = g.MeasureString(strvol, f);
             float x = (Volumepanel.Width - sf.Width) / 2;
-            float y = (20 - sf.Height) / 2;
             Brush b = new SolidBrush(Color.Black);
-            Brush b1 = new SolidBrush(Color.White);
             g.DrawString(strvol, f, b, x, 0);
             b.Dispose();
-            b1.Dispose();
             f.Dispose();
 
             int i = TrackTop;
