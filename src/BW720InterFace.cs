@@ -119,7 +119,7 @@ namespace BW720
         private Int32 _CommPort = 1;
         public string CommPortName = "COM1";
         private Int32 LastWidth = 0;
-        Boolean Closing = false;
+        Boolean PortClosing = false;
         Boolean SerialPortIsReceiving = false;
         /// <summary>
         /// These are status bits in the command byte of received frames: power, connected,
@@ -824,7 +824,7 @@ namespace BW720
 
             if (serialPort.IsOpen)
             {
-                Closing = true;
+                PortClosing = true;
                 Thread.MemoryBarrier();
                 // The handler is unhooked and in-flight reads are waited out before Close.
                 // Application.DoEvents keeps the UI thread pumping, so a pending Invoke from the
@@ -840,7 +840,7 @@ namespace BW720
                 {
                     System.Windows.Forms.MessageBox.Show(ex.Message);
                 }
-                Closing = false;
+                PortClosing = false;
             }
             // Receive state is reset so that a frame half-read on the old port is never joined to
             // bytes from the new one.
@@ -1060,7 +1060,7 @@ namespace BW720
             // 0xFF. Only the first six bytes of val are sent, so callers must pass at least six
             // bytes; the 10-byte buffers used elsewhere satisfy this.
             byte[] TSDBuffer = new byte[20];
-            TSDBuffer[0] = 0XFF;
+            TSDBuffer[0] = SOF;
             TSDBuffer[I_PORT] = port;
             TSDBuffer[I_CMD] = cmd;
             TSDBuffer[I_VAL] = bank;
@@ -1075,7 +1075,7 @@ namespace BW720
             TSDBuffer[10] = TmpVal;
             // The trailing 0xFF closes the packet; the receiver of these packets is expected to
             // treat it as the end marker.
-            TSDBuffer[11] = 0XFF;
+            TSDBuffer[11] = EOP;
 
             try
             {
@@ -1097,13 +1097,13 @@ namespace BW720
             try
             {
                 // OpenThePort polls this flag, so it must stay true for the whole handler. The
-                // finally block clears it on every exit path. It is set before Closing is read, as
-                // OpenThePort sets Closing before it reads the flag.
+                // finally block clears it on every exit path. It is set before PortClosing is read,
+                // as OpenThePort sets PortClosing before it reads the flag.
                 SerialPortIsReceiving = true;
                 Thread.MemoryBarrier();
-                // Closing is set while the port is being reopened. The handler returns at once so
-                // that it does not read from a port that is closing.
-                if (Closing)
+                // PortClosing is set while the port is being reopened. The handler returns at once
+                // so that it does not read from a port that is closing.
+                if (PortClosing)
                 {
                     return;
                 }

@@ -50,7 +50,7 @@ namespace BW720
         /// While true, DataReceived returns at once so that no read runs against a port that is
         /// being closed.
         /// </summary>
-        private bool Closing = false;
+        private bool PortClosing = false;
         /// <summary>
         /// True while DataReceived is running. Close waits for it to fall back to false.
         /// </summary>
@@ -174,7 +174,7 @@ namespace BW720
         {
             if (StartPort.IsOpen)//如果打开则先关闭
             {
-                Closing = true;
+                PortClosing = true;
                 Thread.MemoryBarrier();
 
                 // DataReceived calls Invoke onto this UI thread. Pumping messages here lets that
@@ -192,7 +192,7 @@ namespace BW720
                 {
                     MessageBox.Show(ex.Message);
                 }
-                Closing = false;
+                PortClosing = false;
             }
             else
             {
@@ -287,7 +287,7 @@ namespace BW720
             {
                 StartupTimer.Stop();
                 StartupTimer.Enabled = false;
-                Closing = true;
+                PortClosing = true;
                 Thread.MemoryBarrier();
                 while (SerialPortIsReceiving)
                 {
@@ -301,7 +301,7 @@ namespace BW720
                 {
                     MessageBox.Show(ex.Message);
                 }
-                Closing = false;
+                PortClosing = false;
                 this.Hide();
                 BW720InterFace p = new BW720InterFace();
 
@@ -333,7 +333,7 @@ namespace BW720
                 else
                 {
                     
-                    Closing = true;
+                    PortClosing = true;
                     Thread.MemoryBarrier();
                     
                     // Detaching the handler before closing stops further reads from starting
@@ -354,7 +354,7 @@ namespace BW720
                     {
                         MessageBox.Show(ex.Message);
                     }
-                    Closing = false;
+                    PortClosing = false;
                     this.Hide();
                     BW720InterFace p = new BW720InterFace();
                     // Default port used when no listed port produced a complete frame.
@@ -377,17 +377,17 @@ namespace BW720
             int Invokecnt = 0;
             try
             {
-                // Set before Closing is read, as the UI thread sets Closing before it reads this
-                // flag: either this call returns below or the closing side waits for it.
+                // Set before PortClosing is read, as the UI thread sets PortClosing before it reads
+                // this flag: either this call returns below or the closing side waits for it.
                 SerialPortIsReceiving = true;
                 Thread.MemoryBarrier();
-                // Closing is set on the UI thread before Close. Returning here keeps this read off a
-                // port that is closing.
-                if (Closing)
+                // PortClosing is set on the UI thread before Close. Returning here keeps this read
+                // off a port that is closing.
+                if (PortClosing)
                 {
                     return;
                 }
-                int _WaitIndex, _Wait_Dealt2;
+                int _WaitIndex, _InFrame;
                 // Reads everything buffered. This can be less than, exactly, or more than one
                 // frame, so frame boundaries are tracked across calls by RecFlag and UartRxCnt.
                 int n = StartPort.BytesToRead;
@@ -400,12 +400,12 @@ namespace BW720
                     if (!RecFlag)
                     {
                         UartRxCnt = 0;
-                        _Wait_Dealt2 = 0;
+                        _InFrame = 0;
                         _WaitIndex = 0;
                         while (_WaitIndex < n)
                         {
                             bool _Collected = false;
-                            while (_Wait_Dealt2 > 0)
+                            while (_InFrame > 0)
                             {
                                 UartRxBuf_0.Add(rxBuffer[_WaitIndex]); //收到0xff后，再把数据收完整
                                 UartRxCnt++;
@@ -416,7 +416,7 @@ namespace BW720
                                     UartRxBuf_0.Clear();
                                     RecFlag = false;
                                     UartRxCnt = 0;
-                                    _Wait_Dealt2 = 0;
+                                    _InFrame = 0;
                                 }
                                 else
                                 {
@@ -436,7 +436,7 @@ namespace BW720
                                         RecFlag = false;
                                         //-----
                                         UartRxCnt = 0;
-                                        _Wait_Dealt2 = 0;
+                                        _InFrame = 0;
                                         this.Invoke(interfaceUpdateHandle);
                                         Invokecnt++;
                                         if (Invokecnt > 49)
@@ -461,12 +461,12 @@ namespace BW720
                             }
                             else if (rxBuffer[_WaitIndex] == 0xff)
                             {
-                                // Opens a frame on this 0xFF. _Wait_Dealt2 then makes the
+                                // Opens a frame on this 0xFF. _InFrame then makes the
                                 // following bytes of this chunk be collected.
                                 UartRxCnt = 0;//接收缓存计数清零
                                 UartRxBuf_0.Add(rxBuffer[_WaitIndex]);
                                 UartRxCnt++;
-                                RecFlag = true; _Wait_Dealt2 = 1;
+                                RecFlag = true; _InFrame = 1;
                             }
                             _WaitIndex++;
                         }
@@ -503,7 +503,7 @@ namespace BW720
                                     {
                                         RecFlag = false;
                                         UartRxCnt = 0;
-                                        _Wait_Dealt2 = 0;
+                                        _InFrame = 0;
                                         this.Invoke(interfaceUpdateHandle);
                                         Invokecnt++;
                                         if (Invokecnt > 49)
