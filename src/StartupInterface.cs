@@ -68,11 +68,11 @@ namespace BW720
 
 
         /// <summary>
-        /// Read once when the form is built. portlen indexes this list and moves forward one port
+        /// Read once when the form is built. portIndex indexes this list and moves forward one port
         /// per timer tick, from 0 up to Length.
         /// </summary>
         public String[] portList = System.IO.Ports.SerialPort.GetPortNames();
-        public int portlen = 0;
+        public int portIndex = 0;
         public StartupInterface()
         {
             InitializeComponent();
@@ -259,7 +259,7 @@ namespace BW720
                 StartPort.ReadTimeout = 10000;
                 try
                 {
-                    StartPort.PortName = portList[portlen];
+                    StartPort.PortName = portList[portIndex];
                     StartPort.BaudRate = 115200;
                     StartPort.Open();
                 }
@@ -305,14 +305,14 @@ namespace BW720
                 this.Hide();
                 BW720InterFace p = new BW720InterFace();
 
-                p.CommPortName = portList[portlen];
+                p.CommPortName = portList[portIndex];
                 // Maps the name "COMn" to n for n from 1 to 32. Any other name leaves p.CommPort
                 // unset.
                 for (int i = 1; i < 33; ++i)
                 {
                     String s="COM";
                     s+=i.ToString();
-                    if(s==portList[portlen])
+                    if(s==portList[portIndex])
                     {
                         p.CommPort = i;
                         break;
@@ -324,11 +324,11 @@ namespace BW720
             else
             {
 
-                portlen++;
+                portIndex++;
  
-                if (portlen < portList.Length)
+                if (portIndex < portList.Length)
                 {
-                    OpenThePort(portList[portlen]);
+                    OpenThePort(portList[portIndex]);
                 }
                 else
                 {
