@@ -1809,7 +1809,6 @@ namespace BW720
                     Frm.FgConnect = 0;
                     Frm.FgPwrOn = 0;
                     Frm.FgScanLock = 0;
-                    Frm.FgScanLock = 0;
                     Frm.FgMute = 0;
                     Frm.FgDisplayBatt = 0;
                     Frm.FgRMutepanel = 1;
